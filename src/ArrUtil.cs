@@ -1,0 +1,106 @@
+using UnityEngine;
+
+using System;
+
+public class ArrUtil
+{
+
+    /// <summary>
+    /// Shuffles in place and returns the same array.
+    /// </summary>
+    public static T[] Shuffle<T>(T[] array)
+    {
+        int p = array.Length;
+        for (int n = p - 1; n > 0; n--)
+        {
+            // Int Range excludes its upper bound, so r runs from 0 to n-1.
+            int r = UnityEngine.Random.Range(0, n);
+            T tmp = array[n];
+            array[n] = array[r];
+            array[r] = tmp;
+        }
+        return array;
+    }
+
+    public static Transform[] addTransform(Transform[] list, Transform addElement)
+    {
+        Transform[] newList = new Transform[list.Length + 1];
+        Array.Copy(list, newList, list.Length);
+        newList[list.Length] = addElement;
+        return newList;
+
+
+    }
+    /// <summary>
+    /// Returns a new array one shorter than list. list must be non-empty and contain removeElement.
+    /// </summary>
+    public static T[] remove<T>(T[] list, T removeElement)
+    {
+        T[] element = new T[list.Length - 1];
+
+        int index1 = 0;
+        int index2 = 0;
+        int removeIndex = Array.IndexOf(list, removeElement);
+
+        for (; index1 < list.Length; index1++)
+        {
+            if (index1 != removeIndex)
+            {
+                element[index2] = list[index1];
+                index2++;
+            }
+        }
+        list = element;
+        return list;
+
+
+    }
+
+    /// <summary>
+    /// Same rule as remove: the list must hold removeElement, or the copy runs past the shorter
+    /// array.
+    /// </summary>
+    public static GameObject[] removeElement(GameObject[] list, GameObject removeElement)
+    {
+        GameObject[] element = new GameObject[list.Length - 1];
+
+        int index1 = 0;
+        int index2 = 0;
+        int removeIndex = Array.IndexOf(list, removeElement);
+
+        for (; index1 < list.Length; index1++)
+        {
+            if (index1 != removeIndex)
+            {
+                element[index2] = list[index1];
+                index2++;
+            }
+        }
+
+        return element;
+
+
+    }
+    public static Transform[] removeElementTransform(Transform[] list, Transform removeElement)
+    {
+        Transform[] element = new Transform[list.Length-1];
+
+        int index1 = 0;
+        int index2 = 0;
+        int removeIndex = Array.IndexOf(list, removeElement);
+
+        for (; index1 < list.Length; index1++)
+        {
+            if (index1 != removeIndex)
+            {
+                element[index2] = list[index1];
+                index2++;
+            }
+        }
+
+        return element;
+
+
+    }
+
+}

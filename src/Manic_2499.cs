@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class Manic_2499 : ObjSuper {
+    ObjectDrag_24 objDrag;
+
+    void Awake()
+    {
+        objDrag = gameObject.AddComponent<ObjectDrag_24>();
+        objDrag.targetObject = transform.parent.GetChild(transform.GetSiblingIndex() + 3);
+        objDrag.colorIndex = transform.GetSiblingIndex();
+    }
+
+    public override void Succ(GameObject target)
+    {
+        
+    }
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class TramDumm : MonoBehaviour {
+}
