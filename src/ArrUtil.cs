@@ -2,7 +2,7 @@ using UnityEngine;
 
 using System;
 
-public class ArrUtil
+public static class ArrUtil
 {
 
     /// <summary>
@@ -13,8 +13,8 @@ public class ArrUtil
         int p = array.Length;
         for (int n = p - 1; n > 0; n--)
         {
-            // Int Range excludes its upper bound, so r runs from 0 to n-1.
-            int r = UnityEngine.Random.Range(0, n);
+            // Int Range excludes its upper bound, so r runs from 0 to n.
+            int r = UnityEngine.Random.Range(0, n + 1);
             T tmp = array[n];
             array[n] = array[r];
             array[r] = tmp;
@@ -34,7 +34,7 @@ public class ArrUtil
     /// <summary>
     /// Returns a new array one shorter than list. list must be non-empty and contain removeElement.
     /// </summary>
-    public static T[] remove<T>(T[] list, T removeElement)
+    public static T[] remove<T>(this T[] list, T removeElement)
     {
         T[] element = new T[list.Length - 1];
 

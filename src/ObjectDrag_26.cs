@@ -116,8 +116,7 @@ public class ObjectDrag_26 : TouchObj
 			
 			
 			GetComponentInParent<ObjSuper> ().Succ (minTarget.gameObject);
-			if(GetComponentInParent<GameInterface> ().succIntAdd ()) {
-			}
+			GetComponentInParent<GameInterface> ().succIntAdd ();
 			GetComponentInParent<SoundInter>().playoversucc();
 			activate = true;
 

@@ -1,11 +1,11 @@
 using UnityEngine;
 
-public class PositionUtil : MonoBehaviour {
+public static class PositionUtil {
 
 	/// <summary>
 	/// 9999 on an axis keeps that axis, so 9999 itself cannot be set. Local space by default.
 	/// </summary>
-	public static void setPosition(Transform target, float tx, float ty = 9999, float tz = 9999, bool isLocal = true){
+	public static void setPosition(this Transform target, float tx, float ty = 9999, float tz = 9999, bool isLocal = true){
 		float x;
 		float y;
 		float z;
@@ -49,7 +49,7 @@ public class PositionUtil : MonoBehaviour {
 	/// <summary>
 	/// Adds offsets per axis; 9999 leaves that axis unchanged rather than adding 9999.
 	/// </summary>
-	public static void addPosition(Transform target, float tx, float ty = 9999, float tz = 9999, bool isLocal = true){
+	public static void addPosition(this Transform target, float tx, float ty = 9999, float tz = 9999, bool isLocal = true){
 		float x;
 		float y;
 		float z;

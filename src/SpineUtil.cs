@@ -2,7 +2,7 @@ using UnityEngine;
 using Spine;
 using Spine.Unity;
 
-public class SpineUtil {
+public static class SpineUtil {
 	/// <summary>
 	/// Looks an animation up by its position in the skeleton data; the default 99 needs at least
 	/// 100 animations.
@@ -12,12 +12,12 @@ public class SpineUtil {
 		return _name;
 	}
 
-	public static void setAnimationIndex(SkeletonAnimation ani, int index, bool loop = true){
+	public static void setAnimationIndex(this SkeletonAnimation ani, int index, bool loop = true){
 		// Replaces whatever is playing on track 0.
 		ani.state.SetAnimation(0, getName(ani, index), loop);
 	}
 
-	public static void DelayAnimationIndex(SkeletonAnimation ani, int index, float _delay, bool loop = false){
+	public static void DelayAnimationIndex(this SkeletonAnimation ani, int index, float _delay, bool loop = false){
 		// Queues after the current animation on track 0, after the given delay.
 		ani.state.AddAnimation(0, getName(ani, index), loop, _delay);
 	}

@@ -1,0 +1,207 @@
+// Stand-in for the Unity engine's 2D and 3D physics: colliders (circle, box, polygon as its box, 3D box),
+// rigidbodies with gravity, overlap events (OnTriggerEnter2D, OnCollisionEnter2D), resting contacts,
+// joints that keep no constraint, and the pointer hit test behind OnMouseDown/OnMouseUp.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Collider2D : Behaviour
+    {
+        public bool isTrigger;
+        public Vector2 offset;
+        public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
+        // The shape in the object's local space, before its transform.
+        internal virtual Vector2 LocalSize { get { return Vector2.zero; } }
+        internal virtual bool Round { get { return false; } }
+        internal Vector2 WorldCenter { get { return transform.TransformPoint(offset); } }
+        internal Vector2 WorldHalf
+        {
+            get
+            {
+                Vector3 s = transform.lossyScale;
+                Vector2 l = LocalSize;
+                if (Round) { float r = l.x * Math.Max(Math.Abs(s.x), Math.Abs(s.y)); return new Vector2(r, r); }
+                return new Vector2(Math.Abs(l.x * s.x) / 2f, Math.Abs(l.y * s.y) / 2f);
+            }
+        }
+        internal bool Contains(Vector2 p)
+        {
+            if (Round) return (p - WorldCenter).magnitude <= WorldHalf.x;
+            Vector3 local = transform.InverseTransformPoint(p);
+            Vector2 l = LocalSize;
+            return Math.Abs(local.x - offset.x) <= l.x / 2f && Math.Abs(local.y - offset.y) <= l.y / 2f;
+        }
+        public Bounds bounds { get { Vector2 h = WorldHalf; return new Bounds(WorldCenter, new Vector3(h.x * 2, h.y * 2, 0)); } }
+    }
+
+    public class CircleCollider2D : Collider2D
+    {
+        public float radius = 0.5f;
+        internal override Vector2 LocalSize { get { return new Vector2(radius, radius); } }
+        internal override bool Round { get { return true; } }
+    }
+
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size = Vector2.one;
+        internal override Vector2 LocalSize { get { return size; } }
+        internal override void OnAdded()
+        {
+            SpriteRenderer sr = GetComponent<SpriteRenderer>();
+            if (sr != null && sr.sprite != null) size = SpriteSize(sr.sprite);
+        }
+        static Vector2 SpriteSize(Sprite s) { return new Vector2(s.rect.width / s.pixelsPerUnit, s.rect.height / s.pixelsPerUnit); }
+    }
+
+    /// <summary>Treated as its bounding box, of the given size.</summary>
+    public class PolygonCollider2D : BoxCollider2D { }
+
+    public class Collider : Behaviour
+    {
+        public bool isTrigger;
+    }
+    public class BoxCollider : Collider
+    {
+        public Vector3 size = Vector3.one;
+        public Vector3 center;
+        internal bool Contains(Vector2 p)
+        {
+            Vector3 local = transform.InverseTransformPoint(p);
+            return Math.Abs(local.x - center.x) <= size.x / 2f && Math.Abs(local.y - center.y) <= size.y / 2f;
+        }
+    }
+
+    public class Rigidbody2D : Component
+    {
+        public float gravityScale = 1f;
+        public float mass = 1f;
+        public bool isKinematic;
+        public bool freezeRotation;
+        public Vector2 velocity;
+    }
+
+    public class Rigidbody : Component
+    {
+        public bool isKinematic;
+        public bool useGravity = true;
+        public bool freezeRotation;
+        public Vector3 velocity;
+        public void MovePosition(Vector3 position) { transform.position = position; }
+        public void MoveRotation(Quaternion rotation) { transform.rotation = rotation; }
+    }
+
+    public class Joint : Component
+    {
+        public Rigidbody connectedBody;
+        public Vector3 connectedAnchor;
+    }
+    public class HingeJoint2D : Behaviour
+    {
+        public Rigidbody2D connectedBody;
+        public Vector2 connectedAnchor;
+    }
+
+    public class Collision2D
+    {
+        public Collider2D collider;
+        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
+        public GameObject gameObject { get { return collider.gameObject; } }
+        public Transform transform { get { return collider.transform; } }
+    }
+
+    public static class Physics2D
+    {
+        public const float Gravity = 9.81f;
+        static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+
+        static List<Collider2D> Live()
+        {
+            List<Collider2D> list = new List<Collider2D>();
+            foreach (GameObject go in Engine.LiveObjects())
+                if (go.activeInHierarchy)
+                    foreach (Component c in go.components) if (c is Collider2D col && col.enabled && !col.destroyed) list.Add(col);
+            return list;
+        }
+        static bool Overlap(Collider2D a, Collider2D b)
+        {
+            Vector2 ca = a.WorldCenter, cb = b.WorldCenter, ha = a.WorldHalf, hb = b.WorldHalf;
+            if (a.Round && b.Round) return (ca - cb).magnitude < ha.x + hb.x;
+            return Math.Abs(ca.x - cb.x) < ha.x + hb.x && Math.Abs(ca.y - cb.y) < ha.y + hb.y;
+        }
+
+        internal static void Step(float dt)
+        {
+            List<Collider2D> cols = Live();
+            List<Rigidbody2D> bodies = Engine.LiveObjects().Where(g => g.activeInHierarchy)
+                .SelectMany(g => g.components.OfType<Rigidbody2D>()).Where(b => !b.destroyed).ToList();
+            foreach (Rigidbody2D b in bodies)
+            {
+                if (b.isKinematic) continue;
+                b.velocity = new Vector2(b.velocity.x, b.velocity.y - Gravity * b.gravityScale * dt);
+                Vector3 before = b.transform.position;
+                b.transform.position = before + (Vector3)(b.velocity * dt);
+                // A solid contact stops the body where it was.
+                foreach (Collider2D mine in cols.Where(c => !c.isTrigger && c.attachedRigidbody == b))
+                    if (cols.Any(o => o.attachedRigidbody != b && !o.isTrigger && Overlap(mine, o)))
+                    {
+                        b.transform.position = before;
+                        b.velocity = Vector2.zero;
+                        break;
+                    }
+            }
+            HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
+            List<(Collider2D, Collider2D)> began = new List<(Collider2D, Collider2D)>();
+            for (int i = 0; i < cols.Count; i++)
+                for (int j = i + 1; j < cols.Count; j++)
+                {
+                    Collider2D a = cols[i], b = cols[j];
+                    Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    if (ra == null && rb == null || ra == rb) continue;
+                    bool touching = Overlap(a, b) || (!a.isTrigger && !b.isTrigger && Touching(a, b));
+                    if (!touching) continue;
+                    now.Add((a, b));
+                    if (!contacts.Contains((a, b))) began.Add((a, b));
+                }
+            contacts = now;
+            foreach (var (a, b) in began)
+            {
+                if (a.isTrigger || b.isTrigger)
+                {
+                    Engine.SendToObject(a.gameObject, "OnTriggerEnter2D", b);
+                    Engine.SendToObject(b.gameObject, "OnTriggerEnter2D", a);
+                }
+                else
+                {
+                    Engine.SendToObject(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b });
+                    Engine.SendToObject(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a });
+                }
+            }
+        }
+        // Solid colliders within a hair of each other count as in contact (a body resting on another).
+        static bool Touching(Collider2D a, Collider2D b)
+        {
+            Vector2 ca = a.WorldCenter, cb = b.WorldCenter, ha = a.WorldHalf, hb = b.WorldHalf;
+            const float gap = 0.1f;
+            return Math.Abs(ca.x - cb.x) < ha.x + hb.x && Math.Abs(ca.y - cb.y) < ha.y + hb.y + gap;
+        }
+
+        /// <summary>The object whose enabled collider lies under the screen point, nearest the camera.</summary>
+        internal static GameObject HitTest(Vector3 screen)
+        {
+            Camera cam = Camera.main;
+            if (cam == null) return null;
+            Vector2 p = cam.ScreenToWorldPoint(screen);
+            GameObject best = null;
+            float bestZ = float.MaxValue;
+            foreach (GameObject go in Engine.LiveObjects())
+            {
+                if (!go.activeInHierarchy) continue;
+                bool hit = go.components.Any(c => !c.destroyed && (c is Collider2D c2 && c2.enabled && c2.Contains(p) || c is BoxCollider c3 && c3.enabled && c3.Contains(p)));
+                if (hit && go.transform.position.z <= bestZ) { best = go; bestZ = go.transform.position.z; }
+            }
+            return best;
+        }
+    }
+}
