@@ -36,7 +36,6 @@ public class TimeProg : MonoBehaviour
 
         isGaming = true;
         InvokeRepeating("tobiStatCHK", 0, 0.02f);
-        gameTotalTime = Info.currentGame.limitTime;
     }
 
     public void timerReset()
@@ -116,6 +115,7 @@ public class TimeProg : MonoBehaviour
         if (isGaming)
         {
             gameCurrentTime += Time.deltaTime;
+            gameTotalTime = Info.currentGame.limitTime;
 
             currentPercent = gameCurrentTime / gameTotalTime;
             PositionUtil.setPosition(tobiIcon, iconEndx * currentPercent, 9999, 9999, true);
