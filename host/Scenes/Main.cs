@@ -52,7 +52,9 @@ public static partial class Scenes
 
         // The title page comes before GUI_main: an Escape that reopens it from a game is not seen again by it.
         Transform page = Build.Obj("TitlePage");
+        // In front of the falling items and dots, as is Tobi.
         IntroStartButton start = Build.Obj("StartButton", page, 0, -3.5f).Add<IntroStartButton>();
+        start.transform.localPosition += new Vector3(0, 0, -3);
         start.transform.Sprite();
         start.transform.Box(3, 1.5f);
         Build.Obj("StartOn", start.transform).Sprite();
@@ -60,13 +62,14 @@ public static partial class Scenes
         start.titleTran = Build.Obj("Title", page, 0, 3);
         start.titleTran.Sprite();
         Transform tobiBig = Build.Obj("TobiBig", page, -6, -1);
+        tobiBig.localPosition += new Vector3(0, 0, -1);
         tobiBig.Skel(11);
         tobiBig.Box(3, 4);
         tobiBig.Add<IntroTobiBig>();
         Transform items = Build.Obj("Items", page);
         for (int i = 0; i < 4; i++)
         {
-            Transform item = Build.Obj("Item_" + i, items, 2 + 2 * i, 3 - 2 * i);
+            Transform item = Build.Obj("Item_" + i, items, 2 + 2 * i, i < 3 ? 3 - 3 * i : -5.5f);
             item.localPosition += new Vector3(0, 0, -2);
             item.gameObject.tag = "IntroItem";
             item.Sprite();

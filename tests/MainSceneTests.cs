@@ -1,0 +1,71 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class MainSceneTests
+{
+    const string Start = "wait 7;tap StartButton;";
+
+    static float T(string line) { return float.Parse(line.Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture); }
+    static float Y(string line) { return float.Parse(Regex.Match(line, @",(-?[\d.]+)\)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture); }
+
+    [Fact]
+    public void TitlePageBlinksPlaysAndRecyclesFallingThings()
+    {
+        HostRun run = new HostRun("wait 7;show StartButton;wait 0.2;show StartButton;tap TobiBig;tap TobiBig;wait 1.3;tap TobiBig;"
+            + "tap Item_1;wait 2;show Items;show DotPattern;key Escape");
+        Assert.True(run.Has(@"^7\.00 \[show\] .*StartButton/StartOn") && run.Has(@"^7\.20 \[show\] .*StartButton/StartOff"));
+        Assert.True(run.Time(@"\[sound\] bgm/bgm_b") < 7);
+        Assert.Equal(2, run.Count(@"\[sound\] eff/tobi_b"));
+        Assert.True(run.Has(@"\[sound\] eff/(bubble_[ab]|collect_[ab]|slot_[a-d])$"));
+        Assert.True(Y(run.Lines.First(l => l.Contains("Items/Item_3 ("))) > 5);
+        Assert.Contains(run.Lines.Where(l => l.Contains("Dot(Clone) (")), l => Y(l) > 7.2f);
+        Assert.True(run.Has(@"\[quit\]"));
+    }
+
+    [Fact]
+    public void SessionFailsOnTimeoutThenAWinFillsAHeartAndTheNextGameFollows()
+    {
+        HostRun run = new HostRun(Start + "wait 1;show GUI_BGcolor;wait 23;key A;wait 6", "--game 20");
+        float title = run.Time(@"\[sound\] voc/mw_pop");
+        Assert.True(run.Has(@"\[show\] GUI_BGcolor/blue "));
+        Assert.InRange(run.Time(@"\[scene\] load game_20") - title, 1.2f, 1.4f);
+        Assert.InRange(run.Time(@"\[sound\] eff/tictoc") - title, 17.2f, 17.5f);
+        float fail = run.Time(@"\[sound\] voc/ohoh");
+        Assert.InRange(fail - title, 21, 21.2f);
+        Assert.True(run.Time(@"\[scene\] load game_13") > fail);
+        Assert.True(run.Time(@"\[sound\] voc/(great|awesome|cool)") > fail);
+        Assert.True(run.Time(@"\[sound\] eff/slot_b") > fail);
+        Assert.True(run.Time(@"\[scene\] unload game_13") > run.Time(@"\[sound\] eff/slot_b"));
+        Assert.DoesNotContain(run.Lines, l => l.Contains("[error]"));
+    }
+
+    [Fact]
+    public void FiveWinsStartTheEndingAndSnackTimeThenANewSession()
+    {
+        string round = "wait 1.7;" + string.Concat(Enumerable.Repeat("key A;", 10)) + "wait 4.4;";
+        HostRun run = new HostRun(Start + "wait 0.7;" + string.Concat(Enumerable.Repeat(round, 5))
+            + "wait 12;drag 0,-3.1 0,0;wait 1.2;drag -3.5,-3.1 0,0;wait 1.2;drag 3.5,-3.1 0,0;wait 7", "--game 20");
+        float yeah = run.Time(@"\[sound\] voc/yeah_");
+        float snack = run.Time(@"\[sound\] voc/snack_time_");
+        Assert.Equal(5, run.Lines.Count(l => Regex.IsMatch(l, @"eff/slot_[hi]$") && T(l) > yeah && T(l) < snack));
+        Assert.True(run.Time(@"\[sound\] bgm/bgm_snack") >= snack);
+        float eat = run.Time(@"\[sound\] eff/snack_(burp|fart|fire|gold|ice|tougue)");
+        float goodDog = run.Time(@"\[sound\] voc/good_dog_tobi");
+        Assert.True(goodDog >= eat);
+        Assert.Contains(run.Lines, l => l.Contains("[sound] voc/mw_") && T(l) > goodDog + 5);
+    }
+
+    [Fact]
+    public void HomeButtonTakesTwoTapsWithinThreeSecondsAndEscapeLeavesTheGame()
+    {
+        HostRun run = new HostRun(Start + "wait 2;tap HomeButton;wait 0.3;show HomeButton;wait 3;show HomeButton;tap HomeButton;wait 0.5;"
+            + "tap HomeButton;wait 1.5;show StartButton;tap StartButton;wait 3;key Escape;wait 1", "--game 13");
+        Assert.Equal(1, run.Count(@"\[show\] .*HomeButton/HomeConfirm"));
+        float home = run.Time(@"\[scene\] unload game_13");
+        Assert.Contains(run.Lines, l => l.Contains("[sound] bgm/bgm_b") && T(l) > home);
+        Assert.True(run.Has(@"\[show\] TitlePage/StartButton "));
+        Assert.True(run.Time(@"\[scene\] unload game_20") > home);
+        Assert.False(run.Has(@"\[quit\]"));
+    }
+}
