@@ -268,7 +268,8 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Loads file:// and http(s):// addresses; an image is decoded with StbImageSharp.</summary>
+    /// <summary>Loads file:// (at once, so that frames do not race the clock) and http(s):// addresses; an image
+    /// is decoded with StbImageSharp.</summary>
     public class WWW
     {
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -277,9 +278,9 @@ namespace UnityEngine
         public WWW(string url)
         {
             this.url = url;
-            if (url.StartsWith("file://"))
-                task = System.Threading.Tasks.Task.Run(() => System.IO.File.ReadAllBytes(new Uri(url).LocalPath));
-            else task = http.GetByteArrayAsync(url);
+            if (!url.StartsWith("file://")) task = http.GetByteArrayAsync(url);
+            else try { task = System.Threading.Tasks.Task.FromResult(System.IO.File.ReadAllBytes(new Uri(url).LocalPath)); }
+                 catch (Exception e) { task = System.Threading.Tasks.Task.FromException<byte[]>(e); }
         }
         public bool isDone { get { return task.IsCompleted; } }
         public string error { get { return task.IsFaulted ? task.Exception.GetBaseException().Message : null; } }
