@@ -22,7 +22,7 @@ public class PromotionTests
         string[] icons = run.Lines.Where(l => l.Contains("[screen] icon") && Secs(l) < tap).TakeLast(2).ToArray();
         Assert.InRange(Secs(icons[1]) - Secs(icons[0]), 3.95f, 4.05f);
         Assert.NotEqual(icons[0].Split(' ').Last(), icons[1].Split(' ').Last());
-        Assert.False(run.Has(@"icon_[ad]\.png$"));
+        Assert.False(run.Has(@"\[screen\] icon icon_[ad]"));
         Assert.Equal(2, run.Lines.Count(l => l.Contains("/LinkPageIcon/") && Secs(l) < tap));
 
         // Three entries (this app's own left out), one under another at 0.867 scale: 4 units x 0.867 + 0.15 apart.
