@@ -54,7 +54,7 @@ public static partial class Scenes
         // What the user reads on screen and show does not print: the rotating icon, the gate's key image
         // and spelled digits.
         Watch("icon", () => icon.Cast<Transform>().Select(t => t.GetComponent<SpriteRenderer>())
-            .FirstOrDefault(r => r != null && r.enabled)?.sprite.name);
+            .FirstOrDefault(r => r != null && r.enabled && r.gameObject.activeInHierarchy)?.sprite.name);
         Watch("key", () => gate.gameObject.activeInHierarchy ? list.parent_popup.popupkeyImgComtainer.GetComponent<SpriteRenderer>().sprite?.name : null);
         Watch("gate", () => gate.gameObject.activeInHierarchy ? gate.NumberText.text : null);
         Watch("gate", () => single.gameObject.activeInHierarchy ? single.NumberText.text : null);
