@@ -85,7 +85,7 @@ public static partial class Scenes
         dot.Add<DotSap>();
         for (int i = 0; i < 3; i++) Build.Obj("DotLook_" + i, dot).Sprite();
         dotPattern.Add<DotPattern>().dots = dot.Prefab();
-        GameObject promo = BuildPromotion(page);
+        GameObject promo = BuildPromotion(null);
         start.promotionpage = promo;
 
         Transform gameAllObj = Build.Obj("GameAll");
