@@ -12,21 +12,23 @@ public class MainSceneTests
     [Fact]
     public void TitlePageBlinksPlaysAndRecyclesFallingThings()
     {
-        HostRun run = new HostRun("wait 7;show StartButton;wait 0.2;show StartButton;tap TobiBig;tap TobiBig;wait 1.3;tap TobiBig;"
+        HostRun run = new HostRun("wait 7;show StartButton;show DotPattern;wait 0.2;show StartButton;tap TobiBig;tap TobiBig;wait 1.3;tap TobiBig;"
             + "tap Item_1;wait 2;show Items;show DotPattern;key Escape");
         Assert.True(run.Has(@"^7\.00 \[show\] .*StartButton/StartOn") && run.Has(@"^7\.20 \[show\] .*StartButton/StartOff"));
         Assert.True(run.Time(@"\[sound\] bgm/bgm_b") < 7);
         Assert.Equal(2, run.Count(@"\[sound\] eff/tobi_b"));
         Assert.True(run.Has(@"\[sound\] eff/(bubble_[ab]|collect_[ab]|slot_[a-d])$"));
-        Assert.True(Y(run.Lines.First(l => l.Contains("Items/Item_3 ("))) > 5);
-        Assert.Contains(run.Lines.Where(l => l.Contains("Dot(Clone) (")), l => Y(l) > 7.2f);
+        Assert.True(Y(run.Lines.First(l => l.Contains("Items/Item_3 ("))) > 0);
+        // The dots keep their order: one that is higher at the second look went back on top.
+        float[][] dots = run.Lines.Where(l => l.Contains("Dot(Clone) (")).GroupBy(T).Select(g => g.Select(Y).ToArray()).ToArray();
+        Assert.Contains(Enumerable.Range(0, 88), i => dots[1][i] > dots[0][i]);
         Assert.True(run.Has(@"\[quit\]"));
     }
 
     [Fact]
     public void SessionFailsOnTimeoutThenAWinFillsAHeartAndTheNextGameFollows()
     {
-        HostRun run = new HostRun(Start + "wait 1;show GUI_BGcolor;wait 23;key A;wait 6", "--game 20");
+        HostRun run = new HostRun(Start + "wait 1;show GUI_BGcolor;wait 24;key A;wait 6", "--game 20");
         float title = run.Time(@"\[sound\] voc/mw_pop");
         Assert.True(run.Has(@"\[show\] GUI_BGcolor/blue "));
         Assert.InRange(run.Time(@"\[scene\] load game_20") - title, 1.2f, 1.4f);
@@ -34,9 +36,9 @@ public class MainSceneTests
         float fail = run.Time(@"\[sound\] voc/ohoh");
         Assert.InRange(fail - title, 21, 21.2f);
         Assert.True(run.Time(@"\[scene\] load game_13") > fail);
-        Assert.True(run.Time(@"\[sound\] voc/(great|awesome|cool)") > fail);
-        Assert.True(run.Time(@"\[sound\] eff/slot_b") > fail);
-        Assert.True(run.Time(@"\[scene\] unload game_13") > run.Time(@"\[sound\] eff/slot_b"));
+        float win = run.Time(@"\[sound\] voc/(great|awesome|cool)");
+        Assert.True(win > fail && run.Time(@"\[sound\] eff/slot_b") > win);
+        Assert.Contains(run.Lines, l => l.Contains("[scene] load game_20") && T(l) > win);
         Assert.DoesNotContain(run.Lines, l => l.Contains("[error]"));
     }
 

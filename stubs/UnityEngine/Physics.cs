@@ -28,6 +28,7 @@ namespace UnityEngine
         }
         internal bool Contains(Vector2 p)
         {
+            if (WorldHalf.x == 0 || WorldHalf.y == 0) return false;   // shrunk to nothing: never under the pointer
             if (Round) return (p - WorldCenter).magnitude <= WorldHalf.x;
             Vector3 local = transform.InverseTransformPoint(p);
             Vector2 l = LocalSize;
