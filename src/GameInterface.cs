@@ -23,8 +23,7 @@ public class GameInterface : MonoBehaviour
 
         if (TargetListForSingle.Length > 0)
         {
-            // Float Random.Range includes its upper bound, so the cast can reach Length.
-            int r = (int)Random.Range(0f, (float)TargetListForSingle.Length);
+            int r = Random.Range(0, TargetListForSingle.Length);
             TargetListForSingle[r].SetActive(true);
         }
     }
@@ -115,7 +114,7 @@ public class GameInterface : MonoBehaviour
         matchObjectList = new Transform[ObjectNum];
 
         // A random piece index. Games 7, 9 and 11 flag the piece at this index as the target.
-        int taget = (int)Random.Range(0f, (float)ObjectNum);
+        int taget = Random.Range(0, ObjectNum);
 
         if (gameIndex == 9)
         {

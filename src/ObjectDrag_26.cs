@@ -58,6 +58,7 @@ public class ObjectDrag_26 : TouchObj
 		defaultLayer = rend.sortingLayerName;
 		defaultLayerInt = rend.sortingOrder;
 		defaultRotation = transform.eulerAngles;
+		defaultPosition = transform.localPosition;
 	}
 
 	void resetPosition() {
