@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's 2D and 3D physics: colliders (circle, box, polygon as its box, 3D box),
-// rigidbodies with gravity, overlap events (OnTriggerEnter2D, OnCollisionEnter2D), resting contacts,
+// rigidbodies (2D and 3D) with gravity, overlap events (OnTriggerEnter2D, OnCollisionEnter2D), resting contacts,
 // joints that keep no constraint, and the pointer hit test behind OnMouseDown/OnMouseUp.
 using System;
 using System.Collections.Generic;
@@ -66,6 +66,12 @@ namespace UnityEngine
     {
         public Vector3 size = Vector3.one;
         public Vector3 center;
+        internal bool Overlaps(BoxCollider o)
+        {
+            Vector3 a = transform.TransformPoint(center), b = o.transform.TransformPoint(o.center);
+            Vector3 sa = Vector3.Scale(size, transform.lossyScale), sb = Vector3.Scale(o.size, o.transform.lossyScale);
+            return Math.Abs(a.x - b.x) < (Math.Abs(sa.x) + Math.Abs(sb.x)) / 2 && Math.Abs(a.y - b.y) < (Math.Abs(sa.y) + Math.Abs(sb.y)) / 2;
+        }
         internal bool Contains(Vector2 p)
         {
             Vector3 local = transform.InverseTransformPoint(p);
@@ -151,6 +157,7 @@ namespace UnityEngine
                         break;
                     }
             }
+            Step3D(dt);
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             List<(Collider2D, Collider2D)> began = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < cols.Count; i++)
@@ -179,6 +186,27 @@ namespace UnityEngine
                 }
             }
         }
+        // 3D bodies fall the same way and stop on a solid 3D box (seen in x and y only).
+        static void Step3D(float dt)
+        {
+            List<GameObject> live = Engine.LiveObjects().Where(g => g.activeInHierarchy).ToList();
+            List<BoxCollider> boxes = live.SelectMany(g => g.components.OfType<BoxCollider>()).Where(c => c.enabled && !c.destroyed && !c.isTrigger).ToList();
+            foreach (Rigidbody b in live.SelectMany(g => g.components.OfType<Rigidbody>()).Where(b => !b.destroyed).ToList())
+            {
+                if (b.isKinematic || !b.useGravity) continue;
+                b.velocity = new Vector3(b.velocity.x, b.velocity.y - Gravity * dt, b.velocity.z);
+                Vector3 before = b.transform.position;
+                b.transform.position = before + b.velocity * dt;
+                foreach (BoxCollider mine in boxes.Where(c => c.GetComponentInParent<Rigidbody>() == b))
+                    if (boxes.Any(o => o.GetComponentInParent<Rigidbody>() != b && mine.Overlaps(o)))
+                    {
+                        b.transform.position = before;
+                        b.velocity = Vector3.zero;
+                        break;
+                    }
+            }
+        }
+
         // Solid colliders within a hair of each other count as in contact (a body resting on another).
         static bool Touching(Collider2D a, Collider2D b)
         {
