@@ -57,7 +57,7 @@ public static partial class Scenes
         jumper.currentGame = gi;
         jumper.butt = button.Add<TobiJumpColl>();
         jumper.butt.tobi = jumper;
-        float[] startY = { -2f, -1.4f, -1.8f };
+        float[] startY = { -1.9f, -2.1f, -2.4f };
         for (int i = 0; i < 3; i++)
         {
             Transform board = Part(game, "Board" + (i + 1), -0.7f + 2.8f * i, startY[i]);
@@ -192,7 +192,8 @@ public static partial class Scenes
         Part(game, "Mark").Sprite();
     }
 
-    // 41: tapping anywhere (the piece's collider covers the screen) hops Tobi (its child 0) to the right.
+    // 41: tapping anywhere (the piece's collider covers the screen) hops Tobi (its child 0) to the right. The
+    // first tap removes the shadow at child 1, so the flag (child 4) is child 3 when Tobi reaches it.
     static void TobiHop(Transform game)
     {
         Setup(game, 1, 1);
@@ -206,6 +207,7 @@ public static partial class Scenes
         Transform bg = Part(game, "RunningBG");
         for (int i = 0; i < 4; i++) Part(bg, "cloud" + i).Sprite();
         bg.Add<RunningBG_41>();
+        Part(game, "ground", 0, -3f).Sprite();
         Part(Part(game, "flag", 5.5f, -2f), "flagSkel").Skel(2);
     }
 
