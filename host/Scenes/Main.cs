@@ -23,7 +23,11 @@ public static partial class Scenes
         Info info = Build.Obj("Info").Add<Info>();
         info.snd_0 = Build.Obj("SoundCtrl").Add<SoundCtrl>();
         info.dust_wh = Piece("DustWH", t => t.Add<ParticleSystem>());
-        info.crack_Eff = Piece("CrackEff", t => { t.Add<ParticleSystem>(); t.Add<EffDestroyer>(); });
+        info.crack_Eff = Piece("CrackEff", t =>
+        {
+            t.Add<ParticleSystem>(); t.Add<EffDestroyer>(); t.Add<HammerEff>();
+            Build.Obj("Crack_0", t).Sprite(); Build.Obj("Crack_1", t).Sprite();
+        });
         Component[] sandwiches = new Component[7], icecreams = new Component[6];
         for (int i = 0; i < 7; i++) sandwiches[i] = Piece("Sandwich_" + i, t => t.Add<DishObj>().ObjIndex = i);
         for (int i = 0; i < 6; i++) icecreams[i] = Piece("IceCream_" + i, t => t.Add<DishObj>().ObjIndex = i);

@@ -193,7 +193,8 @@ public static partial class Scenes
     }
 
     // 41: tapping anywhere (the piece's collider covers the screen) hops Tobi (its child 0) to the right. The
-    // first tap removes the shadow at child 1, so the flag (child 4) is child 3 when Tobi reaches it.
+    // first tap removes the shadow at child 1, so the flag (child 4) is child 3 when Tobi reaches it. The ground's
+    // texture scrolls (BgOffset).
     static void TobiHop(Transform game)
     {
         Setup(game, 1, 1);
@@ -207,7 +208,9 @@ public static partial class Scenes
         Transform bg = Part(game, "RunningBG");
         for (int i = 0; i < 4; i++) Part(bg, "cloud" + i).Sprite();
         bg.Add<RunningBG_41>();
-        Part(game, "ground", 0, -3f).Sprite();
+        Transform ground = Part(game, "ground", 0, -3f);
+        ground.Add<MeshRenderer>();
+        ground.Add<BgOffset>();
         Part(Part(game, "flag", 5.5f, -2f), "flagSkel").Skel(2);
     }
 
