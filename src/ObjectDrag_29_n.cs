@@ -66,7 +66,7 @@ public class ObjectDrag_29_n : MonoBehaviour
 			
 			while(Input.GetMouseButton(0) && GetComponent<Collider2D>().enabled) {
 				Vector3 curScreenSpace= new Vector3(Input.mousePosition.x, Input.mousePosition.y, scrSpace.z);
-				transform.position = curScreenSpace;
+				transform.position = Camera.main.ScreenToWorldPoint(curScreenSpace);
 				chkDistance();
 				yield return null;
 			}

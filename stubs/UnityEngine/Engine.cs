@@ -425,11 +425,16 @@ namespace UnityEngine
         {
             foreach (GameObject go in objs)
                 foreach (Component c in go.components.ToArray())
-                    if (c is MonoBehaviour mb && mb.awoken && !mb.started && mb.enabled && !mb.destroyed && go.activeInHierarchy)
+                    if (c is MonoBehaviour mb && mb.awoken && !mb.started && mb.enabled && !mb.destroyed && go.activeInHierarchy && !Dying(mb))
                     {
                         mb.started = true;
                         Send(mb, "Start");
                     }
+        }
+        // A behaviour destroyed (with no delay) before its Start never starts, as in Unity.
+        static bool Dying(MonoBehaviour mb)
+        {
+            return pendingDestroy.Any(d => (d.obj == mb || d.obj == mb.gameObject) && d.at <= Time.time + 0.0001f);
         }
         static void ForEachBehaviour(List<GameObject> objs, string message)
         {
