@@ -34,10 +34,10 @@ public static partial class Scenes
         info.icecream_3 = icecreams[3]; info.icecream_4 = icecreams[4]; info.icecream_5 = icecreams[5];
         info.obstacle_0 = Piece("Obstacle", null);
         info.footShadow_0 = Piece("FootShadow", t => t.Add<FootShadow>());
-        info.starSelectCircle_0 = Piece("StarCircle", null);
-        info.confetti_0 = Piece("Confetti_0", t => t.Add<ParticleSystem>());
-        info.confetti_1 = Piece("Confetti_1", t => t.Add<ParticleSystem>());
-        info.confetti_2 = Piece("Confetti_2", t => t.Add<ParticleSystem>());
+        info.starSelectCircle_0 = Piece("StarCircle", t => t.Add<TextEff>());
+        info.confetti_0 = Piece("Confetti_0", t => { t.Add<ParticleSystem>(); t.Add<EffDestroyer>(); });
+        info.confetti_1 = Piece("Confetti_1", t => { t.Add<ParticleSystem>(); t.Add<EffDestroyer>(); });
+        info.confetti_2 = Piece("Confetti_2", t => { t.Add<ParticleSystem>(); t.Add<EffDestroyer>(); });
 
         EffectCtrl eff = Build.Obj("EffectCtrl").Add<EffectCtrl>();
         eff.downeff = Particle("DownEff", eff.transform);
