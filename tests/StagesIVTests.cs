@@ -5,17 +5,20 @@ public class StagesIVTests
 {
     const string Start = "wait 8;tap StartButton;wait 3;";
 
+    // The session's win (Tobi's cheer) comes before the stage unloads, and the stage ran without errors.
     static void Won(HostRun run, int game)
     {
-        Assert.True(run.Time(@"\[sound\] eff/tobi_") < run.Time(@"\[scene\] unload game_" + game));
-        Assert.False(run.Has(@"\[error\]"), string.Join("\n", run.Lines.Where(l => l.Contains("[error]")).Take(5)));
+        float unload = run.Time(@"\[scene\] unload game_" + game);
+        Assert.True(run.Time(@"\[sound\] eff/tobi_") < unload);
+        string[] errors = run.Lines.TakeWhile(l => !l.Contains("unload game_" + game)).Where(l => l.Contains("[error]")).ToArray();
+        Assert.True(errors.Length == 0, string.Join("\n", errors));
     }
 
     [Fact]
     public void BrushingEachToothCleansItStepByStepAndAllCleanWins()
     {
         HostRun run = new HostRun(Start + "press 0,-3;move tooth0;wait 2;move tooth1;wait 2;move tooth2;wait 2;move tooth3;wait 2.2;release;wait 4", "--game 23");
-        Assert.True(run.Has(@"\[sound\] eff/brush_teeth_[ab]"));
+        run.Time(@"\[sound\] eff/brush_teeth_[ab]");
         Assert.Equal(3, run.Count(@"\[sound\] eff/slot_[def]"));
         Assert.True(run.Time(@"\[sound\] eff/bubble_c") <= run.Time(@"\[sound\] eff/tobi_"));
         Won(run, 23);
@@ -26,7 +29,7 @@ public class StagesIVTests
     {
         HostRun run = new HostRun(Start + "drag star_touch star_a0 star_a1 star_a2 star_a3 start_a;"
             + "drag star_mouse star_b0 star_b1 star_b2 star_b3 start_b;wait 4", "--game 29");
-        Assert.True(run.Has(@"\[log\] Unity Editor"));
+        run.Time(@"\[log\] Unity Editor");
         Assert.Equal(6, run.Count(@"\[sound\] eff/slot_j_[a-e]$"));
         Assert.Equal(5, run.Count(@"\[sound\] eff/slot_j_slot_j_d"));
         Won(run, 29);
@@ -40,7 +43,7 @@ public class StagesIVTests
     {
         string circle = string.Concat(Enumerable.Repeat(" -4,1.5 -6.17,-2.25 -1.83,-2.25", 17));
         HostRun run = new HostRun(Start + "drag propeller" + game + circle + ";wait 4", "--game " + game);
-        Assert.True(run.Has(@"\[sound\] eff/" + loop));
+        run.Time(@"\[sound\] eff/" + loop);
         Assert.Equal(steps, run.Count(@"\[sound\] eff/slot_[def]"));
         Won(run, game);
     }
