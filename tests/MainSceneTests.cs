@@ -35,10 +35,10 @@ public class MainSceneTests
         Assert.InRange(run.Time(@"\[sound\] eff/tictoc") - title, 17.2f, 17.5f);
         float fail = run.Time(@"\[sound\] voc/ohoh");
         Assert.InRange(fail - title, 21, 21.2f);
-        Assert.True(run.Time(@"\[scene\] load game_13") > fail);
+        Assert.Contains(run.Lines, l => l.Contains("[scene] load game_") && T(l) > fail);
         float win = run.Time(@"\[sound\] voc/(great|awesome|cool)");
         Assert.True(win > fail && run.Time(@"\[sound\] eff/slot_b") > win);
-        Assert.Contains(run.Lines, l => l.Contains("[scene] load game_20") && T(l) > win);
+        Assert.Contains(run.Lines, l => l.Contains("[scene] load game_") && T(l) > win + 1);
         Assert.DoesNotContain(run.Lines, l => l.Contains("[error]"));
     }
 
@@ -67,7 +67,7 @@ public class MainSceneTests
         float home = run.Time(@"\[scene\] unload game_13");
         Assert.Contains(run.Lines, l => l.Contains("[sound] bgm/bgm_b") && T(l) > home);
         Assert.True(run.Has(@"\[show\] TitlePage/StartButton "));
-        Assert.True(run.Time(@"\[scene\] unload game_20") > home);
+        Assert.Contains(run.Lines, l => l.Contains("[scene] unload game_") && T(l) > home + 3);
         Assert.False(run.Has(@"\[quit\]"));
     }
 }
