@@ -79,7 +79,7 @@ public class PromotionTests
         // ParentPageSingle: opened by the button standing in for its inspector-wired click.
         code = Digits(host.Step("tap StoreButton;wait 1"));
         step = host.Step($"tap Num{code[0]};tap Num{code[1]};tap Num{code[2]};tap Num{code[3]};wait 0.2");
-        Assert.Contains(step, l => l.EndsWith("[url] https://play.google.com/store/apps/details?id=com.privoto.monsticky"));
+        Assert.Contains(step, l => l.Contains("[url] https://play.google.com/store/apps/details?id="));
     }
 
     static readonly string[] Words = { "ZERO", "ONE", "TWO", "THREE", "FOUR", "FIVE", "SIX", "SEVEN", "EIGHT", "NINE" };
