@@ -91,7 +91,7 @@ public class StagesIIITests
     [Fact]
     public void WaterGunCleansThreeDolls()
     {
-        HostRun run = Play(47, Repeat(16, "tap WaterGun;wait 0.9"));
+        HostRun run = Play(47, Repeat(16, "tap WaterGun;wait 0.9") + "wait 1");
         Assert.Equal(3, run.Count(@"\[sound\] eff/bubble_pop_e$"));
         Assert.Equal(1, Wins(run));
     }

@@ -40,7 +40,8 @@ public static partial class Scenes
     }
 
     // 14: Tobi (child 0) jumps from board to board when the button is tapped; a landing zone tagged "jumpcoll"
-    // sits above each board, the board itself (untagged) below: landing on it fails.
+    // sits above each board, the board itself (untagged) below: landing on it fails. The boards start below
+    // Tobi and rise at 0.12 to 0.24 a second (Board picks its speed up to the one set). Finishing counts twice.
     static void BoardJump(Transform game)
     {
         GameInterface gi = Setup(game, 0, 2);
