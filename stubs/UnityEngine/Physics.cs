@@ -187,14 +187,15 @@ namespace UnityEngine
                 }
             }
         }
-        // 3D bodies fall the same way and stop on a solid 3D box (seen in x and y only).
+        // 3D bodies fall the same way and stop on a solid 3D box (seen in x and y only); a body on a joint hangs
+        // where it is.
         static void Step3D(float dt)
         {
             List<GameObject> live = Engine.LiveObjects().Where(g => g.activeInHierarchy).ToList();
             List<BoxCollider> boxes = live.SelectMany(g => g.components.OfType<BoxCollider>()).Where(c => c.enabled && !c.destroyed && !c.isTrigger).ToList();
             foreach (Rigidbody b in live.SelectMany(g => g.components.OfType<Rigidbody>()).Where(b => !b.destroyed).ToList())
             {
-                if (b.isKinematic || !b.useGravity) continue;
+                if (b.isKinematic || !b.useGravity || b.GetComponent<Joint>() != null) continue;
                 b.velocity = new Vector3(b.velocity.x, b.velocity.y - Gravity * dt, b.velocity.z);
                 Vector3 before = b.transform.position;
                 b.transform.position = before + b.velocity * dt;
