@@ -11,6 +11,8 @@ public static partial class Scenes
     static readonly List<StageDef> StagesIV = new List<StageDef>
     {
         new StageDef(23, State.blue, State2.brush, BuildTeeth),
+        // 29: the touch star set on the game's children 0-6, the mouse variant's set beside it (child 7);
+        // both drawn wins.
         new StageDef(29, State.dot_violet, State2.connect, game =>
         {
             Pieces(game, 1, 2);
@@ -25,7 +27,7 @@ public static partial class Scenes
             Transform flower = Build.Node(game, "1", "dandelion").At(4, -1);
             flower.Add<DelionFlower>();
             for (int i = 0; i < 12; i++) Build.Obj("seed" + i, flower, (i % 4 - 1.5f) * 0.5f, 1 + i / 4 * 0.5f).Sprite();
-            StepBar(game, 3).gameObject.SetActive(false);
+            StepBar(Build.Node(game, "2", "stepbar"), 3).gameObject.SetActive(false);
         }),
         new StageDef(37, State.blue, State2.spin, game =>
         {
@@ -33,10 +35,9 @@ public static partial class Scenes
             Transform plane = Build.Node(game, "1", "plane").At(3, 1);
             plane.Skel(2, "fly", "idle");
             plane.Add<DustWH_Eff>();
-            StepBar(game, 3).gameObject.SetActive(false);
+            StepBar(Build.Node(game, "2", "stepbar"), 3).gameObject.SetActive(false);
             Build.Node(game, "3", "arrow").At(-4, 1.5f).Sprite();
-            Build.Node(game, "4", "sky").Sprite().transform.Add<BgOffset>();
-            Transform wind = Build.Node(game, "5", "wind").At(-1.5f, -1);
+            Transform wind = Build.Obj("wind", game).At(-1.5f, -1);
             wind.Add<ParticleSystem>();
             wind.Add<ParticleSystemRenderer>();
             wind.Add<ParticleSpeed>();
@@ -44,8 +45,7 @@ public static partial class Scenes
         new StageDef(38, State.yellow, State2.spin, game =>
         {
             Propeller(game);
-            Build.Node(game, "1", "battery").At(4, 0);
-            StepBar(game, 5, "1");
+            StepBar(Build.Node(game, "1", "battery").At(4, 0), 5);
             Transform light = Build.Node(game, "2", "light").At(4, 2.5f);
             light.Sprite();
             light.Add<LightTwink>();
@@ -54,6 +54,7 @@ public static partial class Scenes
         {
             Pieces(game, 3, 3);
             for (int i = 0; i < 3; i++) Popper(Build.Node(game, i.ToString(), "popper" + i).At(i * 5 - 5, 0), i);
+            // Party balloons: HueTest hides their balloon_b slot; the kinematic shadow makes their physics twin.
             Transform balloons = Build.Obj("balloons", game, 0, 3.5f);
             balloons.Skel(1).transform.Add<HueTest>();
             balloons.Add<Rigidbody>().isKinematic = true;
@@ -144,10 +145,8 @@ public static partial class Scenes
         Build.Obj("spin", prop).Sprite();
         Build.Obj("done", prop).gameObject.SetActive(false);
     }
-    static Transform StepBar(Transform game, int steps, string index = "2")
+    static Transform StepBar(Transform bar, int steps)
     {
-        Transform bar = Build.Node(game, index);
-        if (index == "2") bar.name = "stepbar";
         for (int i = 0; i < steps; i++) Build.Obj("step" + i, bar, i - 1, -4).Sprite();
         return bar;
     }
