@@ -141,7 +141,7 @@ public static partial class Scenes
     }
 
     // 54: the machine (Gear_54, GearEndAnimation) with twelve gear places in three groups (0-5, 6-8, 9-11),
-    // each with a hint; gears 1-3 to drag; belts 4-6 of two frames; "cake_croco" with the cakes and the croco.
+    // each with a hint named by its group; gears 1-3 to drag; belts 4-6 of two frames; "cake_croco" with the cakes and the croco.
     static void BuildGears(Transform game)
     {
         GameInterface gi = game.GetComponent<GameInterface>();
@@ -155,7 +155,7 @@ public static partial class Scenes
         {
             string group = i < 6 ? "a" : i < 9 ? "b" : "c";
             Transform place = Art("gear_place_" + i, machine, places[i, 0], places[i, 1]);
-            Art("gear_hint_" + group + (i < 6 ? i : i < 9 ? i - 6 : i - 9), place, 0, 0);
+            Art("gear_hint_" + group, place, 0, 0);   // only the hint of the group's chosen place stays on
         }
         string[] gears = { "gear_a", "gear_b", "gear_c" };
         for (int i = 0; i < 3; i++) Art(gears[i], game, 2 + 2.5f * i, -4).Circle();
