@@ -25,8 +25,8 @@ public static partial class Scenes
         info.dust_wh = Piece("DustWH", t => t.Add<ParticleSystem>());
         info.crack_Eff = Piece("CrackEff", t => { t.Add<ParticleSystem>(); t.Add<EffDestroyer>(); });
         Component[] sandwiches = new Component[7], icecreams = new Component[6];
-        for (int i = 0; i < 7; i++) sandwiches[i] = Piece("Sandwich_" + i, t => t.Add<DishObj>().ObjIndex = i);
-        for (int i = 0; i < 6; i++) icecreams[i] = Piece("IceCream_" + i, t => t.Add<DishObj>().ObjIndex = i);
+        for (int i = 0; i < 7; i++) sandwiches[i] = Piece("Sandwich", t => t.Add<DishObj>().ObjIndex = i);
+        for (int i = 0; i < 6; i++) icecreams[i] = Piece("IceCream", t => t.Add<DishObj>().ObjIndex = i);
         info.sandwich_0 = sandwiches[0]; info.sandwich_1 = sandwiches[1]; info.sandwich_2 = sandwiches[2];
         info.sandwich_3 = sandwiches[3]; info.sandwich_4 = sandwiches[4]; info.sandwich_5 = sandwiches[5];
         info.sandwich_6 = sandwiches[6];

@@ -21,6 +21,15 @@ public static partial class Scenes
         new StageDef(56, S.orange, T.feed, BuildMonsters),
     };
 
+    /// <summary>The stage's SoundInter sounds: a piece picked up, put in place, sent back.</summary>
+    static void Sounds(Transform game)
+    {
+        SoundInter snd = game.GetComponent<SoundInter>();
+        snd.downsnd = "slot_c";
+        snd.upsuccsnd = "random9";
+        snd.upfailsnd = "jump_fail";
+    }
+
     /// <summary>A blank sprite object, inactive when asked.</summary>
     static Transform Art(string name, Transform parent, float x, float y, bool active = true)
     {
@@ -49,6 +58,7 @@ public static partial class Scenes
     // 32: decorations 0-2 below, DecoTemp spots 3-5 on the cake, each with a preview a decoration and a marker.
     static void BuildCake(Transform game)
     {
+        Sounds(game);
         GameInterface gi = game.GetComponent<GameInterface>();
         gi.ObjectNum = 3;
         gi.SuccIndex = 3;
@@ -73,6 +83,7 @@ public static partial class Scenes
     // children 1-3 are the places of rows 0-2, each with a preview a part.
     static void BuildSnowman(Transform game)
     {
+        Sounds(game);
         GameInterface gi = game.GetComponent<GameInterface>();
         gi.SuccIndex = 3;
         Transform snowman = Build.Obj("snowman", game);
@@ -98,6 +109,7 @@ public static partial class Scenes
     // five nails (a colour preview a polish), child 7 a mark a finished hand.
     static void BuildManicure(Transform game, bool is2499)
     {
+        Sounds(game);
         GameInterface gi = game.GetComponent<GameInterface>();
         gi.ObjectNum = 3;
         gi.SuccIndex = is2499 ? 3 : 5;
@@ -127,6 +139,7 @@ public static partial class Scenes
     // 51: Mixjam_51 on child 0; rows 1-3, each a strip (child 0) of three jars 8.79 apart.
     static void BuildJam(Transform game)
     {
+        Sounds(game);
         GameInterface gi = game.GetComponent<GameInterface>();
         gi.ObjectNum = 1;
         gi.SuccIndex = 1;
@@ -144,6 +157,7 @@ public static partial class Scenes
     // each with a hint named by its group; gears 1-3 to drag; belts 4-6 of two frames; "cake_croco" with the cakes and the croco.
     static void BuildGears(Transform game)
     {
+        Sounds(game);
         GameInterface gi = game.GetComponent<GameInterface>();
         gi.ObjectNum = 1;
         gi.SuccIndex = 3;
@@ -191,6 +205,7 @@ public static partial class Scenes
     // muffins that fall on the line and roll along it.
     static void BuildPipes(Transform game)
     {
+        Sounds(game);
         GameInterface gi = game.GetComponent<GameInterface>();
         gi.ObjectNum = 1;
         gi.SuccIndex = 3;
@@ -216,6 +231,7 @@ public static partial class Scenes
     // 56: snacks 0-2 below, monsters 3-5 above (child 1 and 2 the eyes, child 3 the eating mouth).
     static void BuildMonsters(Transform game)
     {
+        Sounds(game);
         GameInterface gi = game.GetComponent<GameInterface>();
         gi.ObjectNum = 3;
         gi.SuccIndex = 3;
