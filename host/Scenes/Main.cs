@@ -23,7 +23,11 @@ public static partial class Scenes
         Info info = Build.Obj("Info").Add<Info>();
         info.snd_0 = Build.Obj("SoundCtrl").Add<SoundCtrl>();
         info.dust_wh = Piece("DustWH", t => t.Add<ParticleSystem>());
-        info.crack_Eff = Piece("CrackEff", t => { t.Add<ParticleSystem>(); t.Add<EffDestroyer>(); });
+        info.crack_Eff = Piece("CrackEff", t =>
+        {
+            t.Add<ParticleSystem>(); t.Add<EffDestroyer>(); t.Add<HammerEff>();
+            Build.Obj("Crack_0", t).Sprite(); Build.Obj("Crack_1", t).Sprite();
+        });
         Component[] sandwiches = new Component[7], icecreams = new Component[6];
         for (int i = 0; i < 7; i++) sandwiches[i] = Piece("Sandwich", t => t.Add<DishObj>().ObjIndex = i);
         for (int i = 0; i < 6; i++) icecreams[i] = Piece("IceCream", t => t.Add<DishObj>().ObjIndex = i);
@@ -34,10 +38,10 @@ public static partial class Scenes
         info.icecream_3 = icecreams[3]; info.icecream_4 = icecreams[4]; info.icecream_5 = icecreams[5];
         info.obstacle_0 = Piece("Obstacle", null);
         info.footShadow_0 = Piece("FootShadow", t => t.Add<FootShadow>());
-        info.starSelectCircle_0 = Piece("StarCircle", null);
-        info.confetti_0 = Piece("Confetti_0", t => t.Add<ParticleSystem>());
-        info.confetti_1 = Piece("Confetti_1", t => t.Add<ParticleSystem>());
-        info.confetti_2 = Piece("Confetti_2", t => t.Add<ParticleSystem>());
+        info.starSelectCircle_0 = Piece("StarCircle", t => t.Add<TextEff>());
+        info.confetti_0 = Piece("Confetti_0", t => { t.Add<ParticleSystem>(); t.Add<EffDestroyer>(); });
+        info.confetti_1 = Piece("Confetti_1", t => { t.Add<ParticleSystem>(); t.Add<EffDestroyer>(); });
+        info.confetti_2 = Piece("Confetti_2", t => { t.Add<ParticleSystem>(); t.Add<EffDestroyer>(); });
 
         EffectCtrl eff = Build.Obj("EffectCtrl").Add<EffectCtrl>();
         eff.downeff = Particle("DownEff", eff.transform);
@@ -52,7 +56,9 @@ public static partial class Scenes
 
         // The title page comes before GUI_main: an Escape that reopens it from a game is not seen again by it.
         Transform page = Build.Obj("TitlePage");
+        // In front of the falling items and dots, as is Tobi.
         IntroStartButton start = Build.Obj("StartButton", page, 0, -3.5f).Add<IntroStartButton>();
+        start.transform.localPosition += new Vector3(0, 0, -3);
         start.transform.Sprite();
         start.transform.Box(3, 1.5f);
         Build.Obj("StartOn", start.transform).Sprite();
@@ -60,13 +66,14 @@ public static partial class Scenes
         start.titleTran = Build.Obj("Title", page, 0, 3);
         start.titleTran.Sprite();
         Transform tobiBig = Build.Obj("TobiBig", page, -6, -1);
+        tobiBig.localPosition += new Vector3(0, 0, -1);
         tobiBig.Skel(11);
         tobiBig.Box(3, 4);
         tobiBig.Add<IntroTobiBig>();
         Transform items = Build.Obj("Items", page);
         for (int i = 0; i < 4; i++)
         {
-            Transform item = Build.Obj("Item_" + i, items, 2 + 2 * i, 3 - 2 * i);
+            Transform item = Build.Obj("Item_" + i, items, 2 + 2 * i, i < 3 ? 3 - 3 * i : -5.5f);
             item.localPosition += new Vector3(0, 0, -2);
             item.gameObject.tag = "IntroItem";
             item.Sprite();
@@ -85,7 +92,7 @@ public static partial class Scenes
         dot.Add<DotSap>();
         for (int i = 0; i < 3; i++) Build.Obj("DotLook_" + i, dot).Sprite();
         dotPattern.Add<DotPattern>().dots = dot.Prefab();
-        GameObject promo = BuildPromotion(page);
+        GameObject promo = BuildPromotion(null);
         start.promotionpage = promo;
 
         Transform gameAllObj = Build.Obj("GameAll");
