@@ -20,8 +20,6 @@ public class TramButton : MonoBehaviour {
 
     }
 
-    void OnDestroy(){ GetComponent<SpriteRenderer>().material.DOKill(false); }
-
     void OnMouseDown(){
         if(enable){
             if(transform.position.y<0.25f){
