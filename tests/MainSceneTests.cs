@@ -6,8 +6,6 @@ public class MainSceneTests
 {
     const string Start = "wait 7;tap StartButton;";
 
-    static float T(string line) { return float.Parse(line.Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture); }
-    static float Y(string line) { return float.Parse(Regex.Match(line, @",(-?[\d.]+)\)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture); }
 
     [Fact]
     public void TitlePageBlinksPlaysAndRecyclesFallingThings()
@@ -18,9 +16,9 @@ public class MainSceneTests
         Assert.True(run.Time(@"\[sound\] bgm/bgm_b") < 7);
         Assert.Equal(2, run.Count(@"\[sound\] eff/tobi_b"));
         Assert.True(run.Has(@"\[sound\] eff/(bubble_[ab]|collect_[ab]|slot_[a-d])$"));
-        Assert.True(Y(run.Lines.First(l => l.Contains("Items/Item_3 ("))) > 0);
+        Assert.True(HostRun.Y(run.Lines.First(l => l.Contains("Items/Item_3 ("))) > 0);
         // The dots keep their order: one that is higher at the second look went back on top.
-        float[][] dots = run.Lines.Where(l => l.Contains("Dot(Clone) (")).GroupBy(T).Select(g => g.Select(Y).ToArray()).ToArray();
+        float[][] dots = run.Lines.Where(l => l.Contains("Dot(Clone) (")).GroupBy(HostRun.Secs).Select(g => g.Select(HostRun.Y).ToArray()).ToArray();
         Assert.Contains(Enumerable.Range(0, 88), i => dots[1][i] > dots[0][i]);
         Assert.True(run.Has(@"\[quit\]"));
     }
@@ -35,10 +33,10 @@ public class MainSceneTests
         Assert.InRange(run.Time(@"\[sound\] eff/tictoc") - title, 17.2f, 17.5f);
         float fail = run.Time(@"\[sound\] voc/ohoh");
         Assert.InRange(fail - title, 21, 21.2f);
-        Assert.Contains(run.Lines, l => l.Contains("[scene] load game_") && T(l) > fail);
+        Assert.Contains(run.Lines, l => l.Contains("[scene] load game_") && HostRun.Secs(l) > fail);
         float win = run.Time(@"\[sound\] voc/(great|awesome|cool)");
         Assert.True(win > fail && run.Time(@"\[sound\] eff/slot_b") > win);
-        Assert.Contains(run.Lines, l => l.Contains("[scene] load game_") && T(l) > win + 1);
+        Assert.Contains(run.Lines, l => l.Contains("[scene] load game_") && HostRun.Secs(l) > win + 1);
         Assert.DoesNotContain(run.Lines, l => l.Contains("[error]"));
     }
 
@@ -50,12 +48,12 @@ public class MainSceneTests
             + "wait 12;drag 0,-3.1 0,0;wait 1.2;drag -3.5,-3.1 0,0;wait 1.2;drag 3.5,-3.1 0,0;wait 7", "--game 20");
         float yeah = run.Time(@"\[sound\] voc/yeah_");
         float snack = run.Time(@"\[sound\] voc/snack_time_");
-        Assert.Equal(5, run.Lines.Count(l => Regex.IsMatch(l, @"eff/slot_[hi]$") && T(l) > yeah && T(l) < snack));
+        Assert.Equal(5, run.Lines.Count(l => Regex.IsMatch(l, @"eff/slot_[hi]$") && HostRun.Secs(l) > yeah && HostRun.Secs(l) < snack));
         Assert.True(run.Time(@"\[sound\] bgm/bgm_snack") >= snack);
         float eat = run.Time(@"\[sound\] eff/snack_(burp|fart|fire|gold|ice|tougue)");
         float goodDog = run.Time(@"\[sound\] voc/good_dog_tobi");
         Assert.True(goodDog >= eat);
-        Assert.Contains(run.Lines, l => l.Contains("[sound] voc/mw_") && T(l) > goodDog + 5);
+        Assert.Contains(run.Lines, l => l.Contains("[sound] voc/mw_") && HostRun.Secs(l) > goodDog + 5);
     }
 
     [Fact]
@@ -65,9 +63,9 @@ public class MainSceneTests
             + "tap HomeButton;wait 1.5;show StartButton;tap StartButton;wait 3;key Escape;wait 1", "--game 13");
         Assert.Equal(1, run.Count(@"\[show\] .*HomeButton/HomeConfirm"));
         float home = run.Time(@"\[scene\] unload game_13");
-        Assert.Contains(run.Lines, l => l.Contains("[sound] bgm/bgm_b") && T(l) > home);
+        Assert.Contains(run.Lines, l => l.Contains("[sound] bgm/bgm_b") && HostRun.Secs(l) > home);
         Assert.True(run.Has(@"\[show\] TitlePage/StartButton "));
-        Assert.Contains(run.Lines, l => l.Contains("[scene] unload game_") && T(l) > home + 3);
+        Assert.Contains(run.Lines, l => l.Contains("[scene] unload game_") && HostRun.Secs(l) > home + 3);
         Assert.False(run.Has(@"\[quit\]"));
     }
 }

@@ -19,19 +19,19 @@ public class PromotionTests
             + "drag subList_2 0,0;wait 0.5;show List;"
             + "tap LinkPageHomeButton;wait 1;show LinkPageSub;show;tap LinkPageIcon;wait 1;key Escape;wait 0.5;show LinkPageSub");
         float tap = run.Time(@"\[sound\] eff/bubble_a");
-        string[] icons = run.Lines.Where(l => l.Contains("[screen] icon") && Secs(l) < tap).TakeLast(2).ToArray();
-        Assert.InRange(Secs(icons[1]) - Secs(icons[0]), 3.95f, 4.05f);
+        string[] icons = run.Lines.Where(l => l.Contains("[screen] icon") && HostRun.Secs(l) < tap).TakeLast(2).ToArray();
+        Assert.InRange(HostRun.Secs(icons[1]) - HostRun.Secs(icons[0]), 3.95f, 4.05f);
         Assert.NotEqual(icons[0].Split(' ').Last(), icons[1].Split(' ').Last());
         Assert.False(run.Has(@"\[screen\] icon icon_[ad]"));
-        Assert.Equal(2, run.Lines.Count(l => l.Contains("/LinkPageIcon/") && Secs(l) < tap));
+        Assert.Equal(2, run.Lines.Count(l => l.Contains("/LinkPageIcon/") && HostRun.Secs(l) < tap));
 
         // Three entries (this app's own left out), one under another at 0.867 scale: 4 units x 0.867 + 0.15 apart.
-        float opened = Secs(run.Lines.First(l => l.Contains("/List/subList_0")));
-        float[] entries = run.Lines.Where(l => l.Contains("/List/subList_") && Secs(l) == opened).Distinct().Select(l => Y(l)).ToArray();
+        float opened = HostRun.Secs(run.Lines.First(l => l.Contains("/List/subList_0")));
+        float[] entries = run.Lines.Where(l => l.Contains("/List/subList_") && HostRun.Secs(l) == opened).Distinct().Select(l => HostRun.Y(l)).ToArray();
         Assert.Equal(3, entries.Length);
         Assert.InRange(entries[0] - entries[1], 3.6f, 3.64f);
         Assert.InRange(entries[1] - entries[2], 3.6f, 3.64f);
-        float[] list = run.Lines.Where(l => l.Contains("/LinkPageSub/List (")).GroupBy(Secs).Select(g => Y(g.First())).ToArray();
+        float[] list = run.Lines.Where(l => l.Contains("/LinkPageSub/List (")).GroupBy(HostRun.Secs).Select(g => HostRun.Y(g.First())).ToArray();
         Assert.Equal(2.95f, list[0]);
         Assert.True(list[1] < 2.95f && list[2] == 2.95f, "pulled below the top, it snaps back");
         Assert.True(list[3] < list[4] && list[4] == list[5], "released, it coasts on and stops");
@@ -39,9 +39,9 @@ public class PromotionTests
 
         // The title (IntroStartButton) hides while the list is open; home brings it back with the icon.
         float home = run.Time(@"\[show\] LinkPageSub not active");
-        Assert.DoesNotContain(run.Lines, l => Secs(l) == opened && l.Contains("IntroStartButton"));
-        Assert.Contains(run.Lines, l => Secs(l) == home && l.Contains("IntroStartButton"));
-        Assert.Contains(run.Lines, l => l.Contains("[screen] icon") && Secs(l) > tap && Secs(l) <= home);
+        Assert.DoesNotContain(run.Lines, l => HostRun.Secs(l) == opened && l.Contains("IntroStartButton"));
+        Assert.Contains(run.Lines, l => HostRun.Secs(l) == home && l.Contains("IntroStartButton"));
+        Assert.Contains(run.Lines, l => l.Contains("[screen] icon") && HostRun.Secs(l) > tap && HostRun.Secs(l) <= home);
         Assert.Equal(2, run.Count(@"\[show\] LinkPageSub not active"));   // and Escape closes it too
     }
 
@@ -57,7 +57,7 @@ public class PromotionTests
         int[] wrong = code.Select(d => (d + 1) % 10).ToArray();
         step = host.Step($"tap Num{wrong[0]};tap Num{wrong[1]};tap Num{wrong[2]};press Num{wrong[3]};show NumberText;"
             + "release;show NumberText;wait 0.05;show NumberText;wait 0.3;show NumberText;show L_Number");
-        float[] x = step.Where(l => l.Contains("/NumberText (")).Select(l => X(l)).ToArray();
+        float[] x = step.Where(l => l.Contains("/NumberText (")).Select(l => HostRun.X(l)).ToArray();
         Assert.True(x.Take(3).Any(v => v != 0), "a wrong number shakes the page");
         Assert.Equal(0, x[3]);
         Assert.Equal(4, step.Count(l => l.Contains("/Question")));
@@ -88,10 +88,6 @@ public class PromotionTests
         string spelled = step.Last(l => l.Contains("[screen] gate ")).Split("gate ")[1];
         return spelled.Split(", ").Select(w => Array.IndexOf(Words, w)).ToArray();
     }
-    static float Secs(string line) { return float.TryParse(line.Split(' ')[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float t) ? t : -1; }
-    static float X(string line) { return Num(line, 1); }
-    static float Y(string line) { return Num(line, 2); }
-    static float Num(string line, int i) { return float.Parse(Regex.Match(line, @"\((-?[\d.]+),(-?[\d.]+)\)").Groups[i].Value, CultureInfo.InvariantCulture); }
 }
 
 /// <summary>Plays the host a step at a time, so that a step can type what the previous one put on screen.</summary>

@@ -9,10 +9,7 @@ public class StagesIIITests
     {
         return new HostRun("wait 7;tap StartButton;wait 2.5;" + commands, "--game " + game);
     }
-    static int Wins(HostRun run) { return run.Count(@"\[sound\] voc/(great|awesome|cool)$"); }
-    static int Steps(HostRun run) { return run.Count(@"\[sound\] eff/slot_[def]$"); }
     static string Repeat(int n, string commands) { return string.Concat(Enumerable.Repeat(commands + ";", n)); }
-    static string Each(int n, System.Func<int, string> commands) { return string.Concat(Enumerable.Range(1, n).Select(i => commands(i) + ";")); }
 
     // Right after the start every board is below Tobi: four quick jumps land on the three boards and the far side.
     [Fact]
@@ -21,7 +18,7 @@ public class StagesIIITests
         HostRun run = Play(14, Repeat(4, "tap JumpButton;wait 0.75") + "wait 1");
         Assert.Equal(4, run.Count(@"\[sound\] eff/bounce$"));
         Assert.False(run.Has(@"eff/jump_fail"));
-        Assert.Equal(1, Wins(run));
+        Assert.Equal(1, run.Wins);
     }
 
     // Each tap comes once Tobi has fallen back onto the trampoline; the fourth bounce wins, and the session's Tobi
@@ -30,8 +27,8 @@ public class StagesIIITests
     public void TrampolineBouncesFourTimes()
     {
         HostRun run = Play(15, "tap TramButton;wait 2.9;tap TramButton;wait 3.3;tap TramButton;wait 3.8;tap TramButton;wait 2;show Tobi_GameStart");
-        Assert.Equal(3, Steps(run));
-        Assert.Equal(1, Wins(run));
+        Assert.Equal(3, run.Steps);
+        Assert.Equal(1, run.Wins);
         Assert.True(run.Has(@"\[show\] .*Tobi_GameStart/TobiSucc "));
         Assert.False(run.Has(@"\[show\] .*Tobi_GameStart/Tobi "));
     }
@@ -42,41 +39,41 @@ public class StagesIIITests
     {
         HostRun run = Play(18, Repeat(11, "tap BikeButton;wait 0.7"));
         Assert.False(run.Has(@"eff/jump_fail"));
-        Assert.Equal(2, Steps(run));
-        Assert.Equal(1, Wins(run));
+        Assert.Equal(2, run.Steps);
+        Assert.Equal(1, run.Wins);
     }
 
     [Fact]
     public void MosquitoesAreSquashedOneTapEach()
     {
-        HostRun run = Play(21, "wait 1;" + Each(6, i => "tap Mosquito" + i) + "wait 1");
-        Assert.Equal(5, Steps(run));
-        Assert.Equal(1, Wins(run));
+        HostRun run = Play(21, "wait 1;" + HostRun.Each(1, 6, i => "tap Mosquito" + i) + "wait 1");
+        Assert.Equal(5, run.Steps);
+        Assert.Equal(1, run.Wins);
     }
 
     // 28: two hits put each fire out; 58 follows: one hit fills each tub; then 60: two taps cook each pot.
     [Fact]
     public void FiresTubsAndPotsTakeTheWater()
     {
-        string fires = Each(3, i => "tap Fire" + i + ";wait 0.4;tap Fire" + i) + "wait 6;";
-        string tubs = Each(3, i => "tap Tub" + i) + "wait 6;";
-        string pots = Each(3, i => "tap Pot" + i) + "wait 1.3;" + Each(3, i => "tap Pot" + i) + "wait 1";
+        string fires = HostRun.Each(1, 3, i => "tap Fire" + i + ";wait 0.4;tap Fire" + i) + "wait 6;";
+        string tubs = HostRun.Each(1, 3, i => "tap Tub" + i) + "wait 6;";
+        string pots = HostRun.Each(1, 3, i => "tap Pot" + i) + "wait 1.3;" + HostRun.Each(1, 3, i => "tap Pot" + i) + "wait 1";
         HostRun run = Play(28, fires + tubs + pots);
         Assert.True(run.Time(@"\[scene\] load game_58") < run.Time(@"\[scene\] load game_60"));
-        Assert.Equal(6, Steps(run));
-        Assert.Equal(3, Wins(run));
+        Assert.Equal(6, run.Steps);
+        Assert.Equal(3, run.Wins);
     }
 
     // 39: three taps a step, three steps a peanut; 40 follows: each nail is driven in from where it starts.
     [Fact]
     public void PeanutsCrackAndNailsGoIn()
     {
-        string peanuts = Each(3, i => Repeat(9, "tap Peanut" + i)) + "wait 6;";
-        string nails = Each(3, i => Repeat(9, "tap Nail" + i)) + "wait 1";
+        string peanuts = HostRun.Each(1, 3, i => Repeat(9, "tap Peanut" + i)) + "wait 6;";
+        string nails = HostRun.Each(1, 3, i => Repeat(9, "tap Nail" + i)) + "wait 1";
         HostRun run = Play(39, peanuts + nails);
         Assert.Equal(9, run.Count(@"\[sound\] eff/peanut_crack_[ab]$"));
         Assert.True(run.Has(@"\[scene\] load game_40"));
-        Assert.Equal(2, Wins(run));
+        Assert.Equal(2, run.Wins);
     }
 
     [Fact]
@@ -84,7 +81,7 @@ public class StagesIIITests
     {
         HostRun run = Play(41, Repeat(30, "tap HopArea") + "wait 1");
         Assert.True(run.Count(@"\[sound\] eff/tobi_c$") > 15);
-        Assert.Equal(1, Wins(run));
+        Assert.Equal(1, run.Wins);
     }
 
     // The dolls sweep past the middle while the user keeps shooting; three dusty dolls cleaned win.
@@ -93,17 +90,17 @@ public class StagesIIITests
     {
         HostRun run = Play(47, Repeat(16, "tap WaterGun;wait 0.9") + "wait 1");
         Assert.Equal(3, run.Count(@"\[sound\] eff/bubble_pop_e$"));
-        Assert.Equal(1, Wins(run));
+        Assert.Equal(1, run.Wins);
     }
 
     // Three Spine candles and two Animator candles, each out after its own two to four blows.
     [Fact]
     public void CandlesGoOutAfterTheirBlows()
     {
-        HostRun run = Play(5099, Each(5, i => Repeat(5, "tap Candle" + i + ";wait 0.15")) + "wait 1");
+        HostRun run = Play(5099, HostRun.Each(1, 5, i => Repeat(5, "tap Candle" + i + ";wait 0.15")) + "wait 1");
         Assert.Equal(2, run.Count(@"\[log\] ------[234]$"));
-        Assert.Equal(4, Steps(run));
-        Assert.Equal(1, Wins(run));
+        Assert.Equal(4, run.Steps);
+        Assert.Equal(1, run.Wins);
     }
 
     [Fact]
@@ -111,6 +108,6 @@ public class StagesIIITests
     {
         HostRun run = Play(53, Repeat(12, "tap Pump;wait 0.15") + "wait 1");
         Assert.True(run.Time(@"\[sound\] eff/popping_a") <= run.Time(@"\[sound\] eff/tobi_eat_d"));
-        Assert.Equal(1, Wins(run));
+        Assert.Equal(1, run.Wins);
     }
 }

@@ -9,9 +9,6 @@ public class StagesITests
     {
         return new HostRun("wait 7;tap StartButton;wait 3;" + commands, "--game " + game);
     }
-    static int Wins(HostRun run) { return run.Count(@"\[sound\] voc/(great|awesome|cool)$"); }
-    static int Steps(HostRun run) { return run.Count(@"\[sound\] eff/slot_[def]$"); }
-    static string Each(int n, System.Func<int, string> drag) { return string.Concat(Enumerable.Range(0, n).Select(i => drag(i) + ";")); }
 
     // Only the slot at the top takes its shoe; the user tries every shoe there, then waits for the scroll.
     [Theory]
@@ -19,26 +16,26 @@ public class StagesITests
     [InlineData(5, 5, "3,0")]
     public void ShoesFitTheTopSlotOneAfterAnother(int game, int shoes, string top)
     {
-        string round = Each(shoes, i => "drag shoe_" + i + " " + top) + "wait 1.5;";
+        string round = HostRun.Each(0, shoes, i => "drag shoe_" + i + " " + top) + "wait 1.5;";
         HostRun run = Play(game, string.Concat(Enumerable.Repeat(round, shoes)));
-        Assert.Equal(shoes - 1, Steps(run));
-        Assert.Equal(1, Wins(run));
+        Assert.Equal(shoes - 1, run.Steps);
+        Assert.Equal(1, run.Wins);
     }
 
     [Fact]
     public void SocksMakeAPair()
     {
         HostRun run = Play(3, "drag sock_a sock_b;wait 1");
-        Assert.Equal(1, Wins(run));
+        Assert.Equal(1, run.Wins);
     }
 
     // Games 2, 4, 6 and 8 follow one another; 4 and 8 flash the bands at the end, 8 with the robot's sound.
     [Fact]
     public void BandsStickToTheirSpotsInAllFourGames()
     {
-        string four = Each(4, i => "drag band_" + i + " band_spot_" + i), six = Each(6, i => "drag band_" + i + " band_spot_" + i);
+        string four = HostRun.Each(0, 4, i => "drag band_" + i + " band_spot_" + i), six = HostRun.Each(0, 6, i => "drag band_" + i + " band_spot_" + i);
         HostRun run = Play(2, four + "wait 6.5;" + six + "wait 6.5;" + four + "wait 6.5;" + six + "wait 1");
-        Assert.Equal(4, Wins(run));
+        Assert.Equal(4, run.Wins);
         Assert.True(run.Count(@"eff/slot_j_[a-e]$") >= 12);
         Assert.True(run.Has(@"\[sound\] eff/Robot$"));
     }
@@ -47,27 +44,27 @@ public class StagesITests
     [Fact]
     public void OnlyTheTargetScarfFitsBoyThenCat()
     {
-        string scarves = Each(3, i => "drag scarf_" + i + " 3,1");
+        string scarves = HostRun.Each(0, 3, i => "drag scarf_" + i + " 3,1");
         HostRun run = Play(7, scarves + "wait 6.5;" + scarves + "wait 1");
-        Assert.Equal(2, Wins(run));
+        Assert.Equal(2, run.Wins);
     }
 
     // One spot shows at a time; the user tries the pencils in turn until all five sit.
     [Fact]
     public void PencilsFillTheSpotsShownOneByOne()
     {
-        string round = Each(5, i => "drag pencil_" + i + " " + (-4 + 2 * i) + ",2");
+        string round = HostRun.Each(0, 5, i => "drag pencil_" + i + " " + (-4 + 2 * i) + ",2");
         HostRun run = Play(9, string.Concat(Enumerable.Repeat(round, 5)));
-        Assert.Equal(4, Steps(run));
-        Assert.Equal(1, Wins(run));
+        Assert.Equal(4, run.Steps);
+        Assert.Equal(1, run.Wins);
     }
 
     [Fact]
     public void FoodOverTheMouthShowsAHintAndIsEaten()
     {
-        HostRun run = Play(10, "press food_0;move dog_mouth;show dog_mouth;release;" + Each(3, i => "drag food_" + (i + 1) + " dog_mouth") + "wait 1");
+        HostRun run = Play(10, "press food_0;move dog_mouth;show dog_mouth;release;" + HostRun.Each(0, 3, i => "drag food_" + (i + 1) + " dog_mouth") + "wait 1");
         Assert.True(run.Has(@"\[show\] .*dog_hint_0 "));
-        Assert.Equal(1, Wins(run));
+        Assert.Equal(1, run.Wins);
     }
 
     // A ball against the wall shows its fail sign; balls that touch the goal count.
@@ -76,15 +73,15 @@ public class StagesITests
     {
         HostRun run = Play(48, "drag ball_0 0,2;show ball_0;drag ball_0 6,-4;drag ball_1 4,-4;drag ball_2 2,-4;wait 1");
         Assert.True(run.Has(@"\[show\] .*ball_fail_0 "));
-        Assert.Equal(1, Wins(run));
+        Assert.Equal(1, run.Wins);
     }
 
     // A piece dropped away from the numbers goes back; on a number it counts.
     [Fact]
     public void PiecesOnNumberedTargetsCount()
     {
-        HostRun run = Play(26, "drag piece_0 -2,-3;wait 0.6;show piece_0;" + Each(3, i => "drag piece_" + i + " number_" + (i + 1)) + "wait 1");
+        HostRun run = Play(26, "drag piece_0 -2,-3;wait 0.6;show piece_0;" + HostRun.Each(0, 3, i => "drag piece_" + i + " number_" + (i + 1)) + "wait 1");
         Assert.True(run.Has(@"\[show\] .*piece_0 \(-6\.00,2\.16\)"));
-        Assert.Equal(1, Wins(run));
+        Assert.Equal(1, run.Wins);
     }
 }
