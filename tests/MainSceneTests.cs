@@ -68,4 +68,24 @@ public class MainSceneTests
         Assert.Contains(run.Lines, l => l.Contains("[scene] unload game_") && HostRun.Secs(l) > home + 3);
         Assert.False(run.Has(@"\[quit\]"));
     }
+
+    [Fact]
+    public void TappingEachBubblePopsItAndAllPoppedWins()
+    {
+        // Bubbles overlap at times and a tap pops the one in front, so the user taps round twice.
+        string round = HostRun.Each(0, 5, i => "tap Bubble_" + i);
+        HostRun run = new HostRun(Start + "wait 3;" + round + round + "wait 2", "--game 20");
+        Assert.InRange(run.Count(@"\[sound\] eff/bubble_pop_[a-e]$"), 5, 10);
+        Assert.Equal(1, run.Wins);
+    }
+
+    [Fact]
+    public void CrossingOnRedHonksAndRestartsAndOnGreenTobiWalksBothHalves()
+    {
+        // A light starts red after each reset, turns green 1 to 4 s later and stays green 4 s.
+        HostRun run = new HostRun(Start + "wait 2.5;tap Crossing;show BanIcon;wait 6.6;tap Crossing;wait 6.6;tap Crossing;wait 3", "--game 13");
+        Assert.Equal(1, run.Count(@"\[sound\] eff/car_horn"));
+        Assert.True(run.Has(@"\[show\] .*/BanIcon "));
+        Assert.Equal(1, run.Wins);
+    }
 }
