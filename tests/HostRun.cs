@@ -13,17 +13,22 @@ public class HostRun
     public readonly string[] Lines;
     public HostRun(string commands, string options = "")
     {
-        string dll = Path.Combine(AppContext.BaseDirectory, "Host.dll");
-        ProcessStartInfo psi = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + options)
-        {
-            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
-        };
-        using Process p = Process.Start(psi);
+        using Process p = Start(options);
         p.StandardInput.Write(commands.Replace(";", "\n") + "\nquit\n");
         p.StandardInput.Close();
         string output = p.StandardOutput.ReadToEnd();
         p.WaitForExit();
         Lines = output.Split('\n', StringSplitOptions.RemoveEmptyEntries).Select(l => l.TrimEnd('\r')).ToArray();
+    }
+
+    /// <summary>Starts the host with the given options, its input and output redirected.</summary>
+    public static Process Start(string options = "")
+    {
+        string dll = Path.Combine(AppContext.BaseDirectory, "Host.dll");
+        return Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + options)
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
+        });
     }
 
     /// <summary>The game time of the first line matching the pattern; fails when none does.</summary>

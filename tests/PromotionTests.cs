@@ -93,10 +93,7 @@ public class PromotionTests
 /// <summary>Plays the host a step at a time, so that a step can type what the previous one put on screen.</summary>
 class HostSession : IDisposable
 {
-    readonly Process p = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\"")
-    {
-        RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
-    });
+    readonly Process p = HostRun.Start();
 
     /// <summary>Runs the commands (';' between) and returns the lines they printed.</summary>
     public string[] Step(string commands)
