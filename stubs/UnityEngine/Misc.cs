@@ -214,7 +214,7 @@ namespace UnityEngine
         public void Play() { isPlaying = true; Engine.Print("sound", clip == null ? "(none)" : clip.name); }
         public void PlayOneShot(AudioClip c) { Engine.Print("sound", c == null ? "(none)" : c.name); }
         public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
-        public void Stop() { isPlaying = false; }
+        public void Stop() { if (isPlaying) Engine.Print("sound", "stop " + clip.name); isPlaying = false; }
         public void Pause() { isPlaying = false; }
     }
 
