@@ -43,7 +43,7 @@ namespace DG.Tweening
             if (apply == null)
             {
                 apply = begin();
-                Call(onStart);
+                if (!Call(onStart)) return;
             }
             float t = elapsed - delay;
             if (t >= duration)
@@ -60,15 +60,20 @@ namespace DG.Tweening
         {
             if (apply == null) apply = begin();
             apply(1);
-            Call(onUpdate);
-            Call(onComplete);
+            if (Call(onUpdate)) Call(onComplete);
         }
 
-        static void Call(TweenCallback c)
+        // Safe mode, on by default: an exception inside a callback is caught, logged as a warning, and the tween stops.
+        bool Call(TweenCallback c)
         {
-            if (c == null) return;
-            try { c(); }
-            catch (Exception e) { Engine.Report(e); }
+            if (c == null) return true;
+            try { c(); return true; }
+            catch (Exception e)
+            {
+                dead = true;
+                Engine.Print("warning", "DOTween safe mode: an error inside a tween callback stopped the tween: " + e.GetType().Name + ": " + e.Message);
+                return false;
+            }
         }
 
         static float Eval(Ease e, float t)

@@ -22,15 +22,18 @@ public class StagesIIITests
     }
 
     // Each tap comes once Tobi has fallen back onto the trampoline; the fourth bounce wins, and the session's Tobi
-    // stays hidden for this game.
+    // stays hidden for this game. The button's twinkle loop outlives the stage and stops in DOTween's safe mode.
     [Fact]
     public void TrampolineBouncesFourTimes()
     {
-        HostRun run = Play(15, "tap TramButton;wait 2.9;tap TramButton;wait 3.3;tap TramButton;wait 3.8;tap TramButton;wait 2;show Tobi_GameStart");
+        HostRun run = Play(15, "tap TramButton;wait 2.9;tap TramButton;wait 3.3;tap TramButton;wait 3.8;tap TramButton;wait 2;show Tobi_GameStart;wait 4");
         Assert.Equal(3, run.Steps);
         Assert.Equal(1, run.Wins);
         Assert.True(run.Has(@"\[show\] .*Tobi_GameStart/TobiSucc "));
         Assert.False(run.Has(@"\[show\] .*Tobi_GameStart/Tobi "));
+        float unload = run.Time(@"\[scene\] unload game_15");
+        Assert.Equal(1, run.Lines.Count(l => l.Contains("[warning]") && l.Contains("MissingReferenceException") && HostRun.Secs(l) > unload));
+        Assert.False(run.Has(@"\[error\]"));
     }
 
     // Tobi keeps jumping while the obstacles roll in; the third one passed finishes the ride.

@@ -117,10 +117,22 @@ namespace UnityEngine
     {
         [NonSerialized] internal GameObject m_gameObject;
         public GameObject gameObject { get { return m_gameObject; } }
-        public Transform transform { get { return m_gameObject.m_transform; } }
+        public Transform transform
+        {
+            get
+            {
+                Alive();
+                return m_gameObject.m_transform;
+            }
+        }
         public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
         public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
         internal virtual void OnAdded() { }
+        // Unity throws on a destroyed object's engine-side members.
+        internal void Alive()
+        {
+            if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+        }
 
         public bool CompareTag(string t) { return m_gameObject.tag == t; }
         public T GetComponent<T>()
@@ -223,6 +235,7 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index)
         {
+            Alive();
             if (index < 0 || index >= children.Count) throw new UnityException("Transform child out of bounds");
             return children[index];
         }
@@ -313,4 +326,5 @@ namespace UnityEngine
     }
 
     public class UnityException : Exception { public UnityException(string m) : base(m) { } }
+    public class MissingReferenceException : Exception { public MissingReferenceException(string m) : base(m) { } }
 }
