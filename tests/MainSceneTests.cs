@@ -82,8 +82,9 @@ public class MainSceneTests
     [Fact]
     public void CrossingOnRedHonksAndRestartsAndOnGreenTobiWalksBothHalves()
     {
-        // A light starts red after each reset, turns green 1 to 4 s later and stays green 4 s.
-        HostRun run = new HostRun(Start + "wait 2.5;tap Crossing;show BanIcon;wait 6.6;tap Crossing;wait 6.6;tap Crossing;wait 3", "--game 13");
+        // A light starts red after each reset, turns green 1 to 4 s later and stays green 4 s: so it is green 4 to 5 s
+        // after a reset, whatever the draw. A red tap resets the lights 1 s later; a green one, the second 2.5 s later.
+        HostRun run = new HostRun(Start + "wait 2.5;tap Crossing;show BanIcon;wait 5.3;tap Crossing;wait 6.8;tap Crossing;wait 3", "--game 13");
         Assert.Equal(1, run.Count(@"\[sound\] eff/car_horn"));
         Assert.True(run.Has(@"\[show\] .*/BanIcon "));
         Assert.Equal(1, run.Wins);
