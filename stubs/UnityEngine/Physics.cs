@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's 2D and 3D physics: colliders (circle, box, polygon as its box, 3D box),
-// rigidbodies (2D and 3D) with gravity, overlap events (OnTriggerEnter2D, OnCollisionEnter2D), resting contacts,
+// rigidbodies (2D and 3D) with gravity, overlap events by Unity's 2D rule (OnTriggerEnter2D where one collider has a
+// body, OnCollisionEnter2D where one body is dynamic), resting contacts,
 // joints that keep no constraint, and the pointer hit test behind OnMouseDown/OnMouseUp.
 using System;
 using System.Collections.Generic;
@@ -167,6 +168,8 @@ namespace UnityEngine
                     Collider2D a = cols[i], b = cols[j];
                     Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
                     if (ra == null && rb == null || ra == rb) continue;
+                    // Unity's 2D rule: solid colliders meet only where a body is dynamic (no scene sets useFullKinematicContacts).
+                    if (!a.isTrigger && !b.isTrigger && !(ra != null && !ra.isKinematic || rb != null && !rb.isKinematic)) continue;
                     bool touching = Overlap(a, b) || (!a.isTrigger && !b.isTrigger && Touching(a, b));
                     if (!touching) continue;
                     now.Add((a, b));
