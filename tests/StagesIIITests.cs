@@ -33,12 +33,13 @@ public class StagesIIITests
         Assert.False(run.Has(@"\[show\] .*Tobi_GameStart/Tobi "));
     }
 
-    // Tobi keeps jumping while the obstacles roll in; the third one passed finishes the ride.
+    // The first obstacle rolls into Tobi before any tap: he fails and starts again. Then he keeps jumping while the
+    // obstacles roll in; the third one passed finishes the ride.
     [Fact]
-    public void BikeJumpPassesThreeObstacles()
+    public void BikeJumpFailsOnAHitThenPassesThreeObstacles()
     {
-        HostRun run = Play(18, Repeat(11, "tap BikeButton;wait 0.7"));
-        Assert.False(run.Has(@"eff/jump_fail"));
+        HostRun run = Play(18, "wait 3;" + Repeat(15, "tap BikeButton;wait 0.7"));
+        Assert.True(run.Time(@"eff/jump_fail") < run.Time(@"\[sound\] eff/slot_[def]$"));
         Assert.Equal(2, run.Steps);
         Assert.Equal(1, run.Wins);
     }

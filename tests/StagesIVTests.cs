@@ -17,8 +17,9 @@ public class StagesIVTests
     [Fact]
     public void BrushingEachToothCleansItStepByStepAndAllCleanWins()
     {
-        HostRun run = new HostRun(Start + "press 0,-3;move tooth0;wait 2;move tooth1;wait 2;move tooth2;wait 2;move tooth3;wait 2.2;release;wait 4", "--game 23");
+        HostRun run = new HostRun(Start + "press 0,-3;move tooth0;wait 2;show bubble(Clone);move tooth1;wait 2;move tooth2;wait 2;move tooth3;wait 2.2;release;wait 4", "--game 23");
         run.Time(@"\[sound\] eff/brush_teeth_[ab]");
+        Assert.True(run.Has(@"\[show\] .*/bubble\(Clone\) "));
         Assert.Equal(3, run.Count(@"\[sound\] eff/slot_[def]"));
         Assert.True(run.Time(@"\[sound\] eff/bubble_c") <= run.Time(@"\[sound\] eff/tobi_"));
         Won(run, 23);

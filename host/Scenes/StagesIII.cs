@@ -108,7 +108,7 @@ public static partial class Scenes
     }
 
     // 18: Tobi on his bike (child 0) jumps over the obstacles that the running background (child 1) scrolls in;
-    // child 2 holds the pass marks.
+    // child 2 holds the pass marks. His body is dynamic without gravity (tweens move him), so obstacles hit him.
     static void BikeJump(Transform game)
     {
         Setup(game, 0, 3);
@@ -120,7 +120,7 @@ public static partial class Scenes
         button.Add<BoxCollider>().size = new Vector3(6f, 5f, 1f);
         button.Add<BikeButt>();
         tobi.Box(1.2f, 1f);
-        tobi.Add<Rigidbody2D>().isKinematic = true;
+        tobi.Add<Rigidbody2D>().gravityScale = 0;
         BycTobi_18 byc = tobi.Add<BycTobi_18>();
         Transform bg = Part(game, "RunningBG");
         bg.Add<RunnuingBG_18>().addX = 0.3f;
@@ -261,7 +261,8 @@ public static partial class Scenes
         gust.Add<Animator>();
     }
 
-    // 53: each tap on the pump (child 0) blows the balloon (child 1) up; grown into the crocodile it pops.
+    // 53: each tap on the pump (child 0) blows the balloon (child 1) up; grown into the crocodile it pops. The
+    // balloon's body is dynamic without gravity, so it meets the crocodile, which has none.
     static void BalloonPump(Transform game)
     {
         Setup(game, 1, 1);
@@ -272,7 +273,7 @@ public static partial class Scenes
         balloon.localScale = new Vector3(0.6f, 0.6f, 0.6f);
         balloon.Skel(7);
         balloon.Circle(1f);
-        balloon.Add<Rigidbody2D>().isKinematic = true;
+        balloon.Add<Rigidbody2D>().gravityScale = 0;
         balloon.Add<Balloon>();
         balloon.Add<BalloonColl>();
         Part(game, "popped", 2f, -1f, false).Sprite();

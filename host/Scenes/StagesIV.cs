@@ -75,7 +75,8 @@ public static partial class Scenes
 
     // 23: four teeth (children 0-3), the mouth that takes the press (ToothBrushing), the brush, the shine of
     // the win, and five viruses at children 15-19 (VirusAni one level down). The teeth are more than
-    // ToothBrushing's reach (3) apart, so each is brushed on its own.
+    // ToothBrushing's reach (3) apart, so each is brushed on its own. The brush's body is dynamic without gravity,
+    // so touching a tooth makes bubbles.
     static void BuildTeeth(Transform game)
     {
         Pieces(game, 4, 4);
@@ -88,7 +89,7 @@ public static partial class Scenes
         brushing.Brush = Build.Obj("brush", game, 0, -4);
         brushing.Brush.Sprite();
         brushing.Brush.Circle(0.5f);
-        brushing.Brush.Add<Rigidbody2D>().isKinematic = true;
+        brushing.Brush.Add<Rigidbody2D>().gravityScale = 0;
         brushing.shine = Build.Obj("shine", game, 0, 2).gameObject;
         brushing.shine.transform.Add<SuccComment>();
         brushing.shine.SetActive(false);
