@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -79,7 +80,14 @@ public class PromotionTests
         // ParentPageSingle: opened by the button standing in for its inspector-wired click.
         code = Digits(host.Step("tap StoreButton;wait 1"));
         step = host.Step($"tap Num{code[0]};tap Num{code[1]};tap Num{code[2]};tap Num{code[3]};wait 0.2");
-        Assert.Contains(step, l => l.Contains("[url] https://play.google.com/store/apps/details?id="));
+        Assert.Contains(step, l => l.EndsWith("[url] " + SingleUrl()));
+    }
+
+    /// <summary>The store address that ParentPageSingle fixes in its Awake, read from the game's code.</summary>
+    static string SingleUrl([CallerFilePath] string here = "")
+    {
+        string code = File.ReadAllText(Path.Combine(Path.GetDirectoryName(here), "..", "src", "ParentPageSingle.cs"));
+        return Regex.Match(code, @"URL = ""(https://[^""]+)""").Groups[1].Value;
     }
 
     static readonly string[] Words = { "ZERO", "ONE", "TWO", "THREE", "FOUR", "FIVE", "SIX", "SEVEN", "EIGHT", "NINE" };

@@ -16,7 +16,7 @@ public static partial class Scenes
         page.position = new Vector3(0, 0, -1);
         LinkPageMain main = page.Add<LinkPageMain>();
         main.xmlURL = PromoFeed.Url();
-        main.productName = "tobilite";
+        main.productName = "samplegame";
 
         Transform icon = Build.Obj("LinkPageIcon", page, 8.4f, 4.3f);
         icon.Add<BoxCollider>().size = new Vector3(1.3f, 1.3f, 1);
@@ -46,6 +46,8 @@ public static partial class Scenes
         // ParentPageSingle: nothing in src opens it; in the scene a button's click event (wired in the
         // inspector) would call its open(). StoreButton stands in for that button.
         ParentPageSingle single = Gate<ParentPageSingle>(page);
+        // A popup over the title page: in front of its start button (z -3), whose pulse reaches the digits.
+        single.transform.localPosition += new Vector3(0, 0, -3);
         Transform store = Build.Obj("StoreButton", page, -8.4f, -4.4f);
         store.Sprite();
         store.Box();
