@@ -51,14 +51,18 @@ public class StagesIIITests
         Assert.Equal(1, run.Wins);
     }
 
-    // 28: two hits put each fire out; 58 follows: one hit fills each tub; then 60: two taps cook each pot.
+    // 28: the water tip sprays while held and follows the finger; two hits put each fire out; 58 follows: one
+    // hit fills each tub; then 60: two taps cook each pot.
     [Fact]
     public void FiresTubsAndPotsTakeTheWater()
     {
-        string fires = HostRun.Each(1, 3, i => "tap Fire" + i + ";wait 0.4;tap Fire" + i) + "wait 6;";
+        string fires = "press WaterTip;move 3,-2;show WaterTip;release;"
+            + HostRun.Each(1, 3, i => "tap Fire" + i + ";wait 0.4;tap Fire" + i) + "wait 6;";
         string tubs = HostRun.Each(1, 3, i => "tap Tub" + i) + "wait 6;";
         string pots = HostRun.Each(1, 3, i => "tap Pot" + i) + "wait 1.3;" + HostRun.Each(1, 3, i => "tap Pot" + i) + "wait 1";
         HostRun run = Play(28, fires + tubs + pots);
+        Assert.True(run.Time(@"\[sound\] eff/water_running_loop$") < run.Time(@"\[sound\] stop eff/water_running_loop$"));
+        Assert.InRange(HostRun.X(run.Lines.First(l => l.Contains("/WaterTip ("))), 2.9f, 3.1f);
         Assert.True(run.Time(@"\[scene\] load game_58") < run.Time(@"\[scene\] load game_60"));
         Assert.Equal(6, run.Steps);
         Assert.Equal(3, run.Wins);

@@ -187,6 +187,7 @@ public static partial class Scenes
         splash.Sprite();
         splash.Add<FireMark>();
         Part(splash, "drops").Add<ParticleSystem>();
+        tip.Box();   // pressed, the tip sprays (FireTip, a TouchObj) and follows a drag; endGame switches it off
         FireTip ft = tip.Add<FireTip>();
         ft.mark = splash;
         ft.water = water;
