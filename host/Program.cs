@@ -11,6 +11,12 @@ public static class Program
         for (int i = 0; i < args.Length; i++)
             if (args[i] == "--game" && i + 1 < args.Length) Scenes.DebugGame = int.Parse(args[++i]);
         Scenes.Register();
+        if (Scenes.DebugGame.HasValue && !Scenes.Stages.Any(d => d.gameIndex == Scenes.DebugGame.Value))
+        {
+            Console.Error.WriteLine("--game " + Scenes.DebugGame + ": no stage has that gameIndex; the host has "
+                + string.Join(", ", Scenes.Stages.Select(d => d.gameIndex).OrderBy(n => n)));
+            return 1;
+        }
         Engine.LoadFirstScene();
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)

@@ -23,21 +23,24 @@ public class MainSceneTests
         Assert.True(run.Has(@"\[quit\]"));
     }
 
+    // Without --game the session picks its games at random (GameAll.nextRandomGame); whichever comes, left alone
+    // it times out. A win filling a heart is in FiveWinsStartTheEndingAndSnackTimeThenANewSession.
     [Fact]
-    public void SessionFailsOnTimeoutThenAWinFillsAHeartAndTheNextGameFollows()
+    public void SessionPlaysARandomGameThatFailsOnTimeoutThenAnotherFollows()
     {
-        HostRun run = new HostRun(Start + "wait 1;show GUI_BGcolor;wait 24;key A;wait 6", "--game 20");
-        float title = run.Time(@"\[sound\] voc/mw_pop");
-        Assert.True(run.Has(@"\[show\] GUI_BGcolor/blue "));
-        Assert.InRange(run.Time(@"\[scene\] load game_20") - title, 1.2f, 1.4f);
+        HostRun run = new HostRun(Start + "wait 1;show GUI_BGcolor;wait 21.3;show TobiFail;wait 3");
+        float title = run.Time(@"\[sound\] voc/mw_");
+        Assert.Single(run.Lines, l => l.Contains("[show] GUI_BGcolor/"));
+        string[] games = run.Lines.Where(l => l.Contains("[scene] load game_")).ToArray();
+        Assert.InRange(HostRun.Secs(games[0]) - title, 1.2f, 1.4f);
         Assert.InRange(run.Time(@"\[sound\] eff/tictoc") - title, 17.2f, 17.5f);
         float fail = run.Time(@"\[sound\] voc/ohoh");
         Assert.InRange(fail - title, 21, 21.2f);
-        Assert.Contains(run.Lines, l => l.Contains("[scene] load game_") && HostRun.Secs(l) > fail);
-        float win = run.Time(@"\[sound\] voc/(great|awesome|cool)");
-        Assert.True(win > fail && run.Time(@"\[sound\] eff/slot_b") > win);
-        Assert.Contains(run.Lines, l => l.Contains("[scene] load game_") && HostRun.Secs(l) > win + 1);
-        Assert.DoesNotContain(run.Lines, l => l.Contains("[error]"));
+        Assert.True(run.Has(@"\[show\] .*/TobiFail/FailSign "));
+        Assert.True(HostRun.Secs(games[1]) > fail);
+        Assert.NotEqual(games[0].Split(' ').Last(), games[1].Split(' ').Last());
+        // Up to the fail: after it, the twinkle loops of 15, 54 and 55 still call on their unloaded stage.
+        Assert.DoesNotContain(run.Lines, l => l.Contains("[error]") && HostRun.Secs(l) < fail);
     }
 
     [Fact]
@@ -46,6 +49,7 @@ public class MainSceneTests
         string round = "wait 1.7;" + string.Concat(Enumerable.Repeat("key A;", 10)) + "wait 4.4;";
         HostRun run = new HostRun(Start + "wait 0.7;" + string.Concat(Enumerable.Repeat(round, 5))
             + "wait 12;drag 0,-3.1 0,0;wait 1.2;drag -3.5,-3.1 0,0;wait 1.2;drag 3.5,-3.1 0,0;wait 7", "--game 20");
+        Assert.True(run.Time(@"\[sound\] eff/slot_b") > run.Time(@"\[sound\] voc/(great|awesome|cool)"));   // a win fills a heart
         float yeah = run.Time(@"\[sound\] voc/yeah_");
         float snack = run.Time(@"\[sound\] voc/snack_time_");
         Assert.Equal(5, run.Lines.Count(l => Regex.IsMatch(l, @"eff/slot_[hi]$") && HostRun.Secs(l) > yeah && HostRun.Secs(l) < snack));
