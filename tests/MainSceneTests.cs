@@ -39,8 +39,7 @@ public class MainSceneTests
         Assert.True(run.Has(@"\[show\] .*/TobiFail/FailSign "));
         Assert.True(HostRun.Secs(games[1]) > fail);
         Assert.NotEqual(games[0].Split(' ').Last(), games[1].Split(' ').Last());
-        // Up to the fail: after it, the twinkle loops of 15, 54 and 55 still call on their unloaded stage.
-        Assert.DoesNotContain(run.Lines, l => l.Contains("[error]") && HostRun.Secs(l) < fail);
+        Assert.DoesNotContain(run.Lines, l => l.Contains("[error]"));
     }
 
     [Fact]
