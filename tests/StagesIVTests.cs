@@ -51,7 +51,8 @@ public class StagesIVTests
     [Fact]
     public void PullingEachStringPopsConfettiAndAllPulledWins()
     {
-        HostRun run = new HostRun(Start + "drag pull0 -5,-2.5 -5,-3.5;drag pull1 0,-2.5 0,-3.5;drag pull2 5,-2.5 5,-3.5;wait 4", "--game 45");
+        // One quick pull of each handle, 1.8 units down: its hinge draws the string's end after it.
+        HostRun run = new HostRun(Start + "drag pull0 -5,-2.5;drag pull1 0,-2.5;drag pull2 5,-2.5;wait 4", "--game 45");
         Assert.Equal(3, run.Count(@"\[sound\] eff/popping_[ab]"));
         Won(run, 45);
     }

@@ -61,7 +61,7 @@ public static partial class Scenes
             Transform bone = Build.Obj("balloon_string", balloons, 0, -1);
             bone.Add<SkeletonUtilityBone>().boneName = "string";
             bone.Add<Rigidbody>();
-            bone.Add<Joint>().connectedBody = balloons.GetComponent<Rigidbody>();
+            bone.Add<HingeJoint>().connectedBody = balloons.GetComponent<Rigidbody>();
             balloons.Add<SkeletonUtilityKinematicShadow>();
         }),
     };
@@ -152,8 +152,9 @@ public static partial class Scenes
     }
 
     // 45: a popper: the string (handle at child 0, then the top body held by its hinge and the end body),
-    // the confetti holder (1) and the cone (2, with the cap that flies off). Joints keep no constraint here,
-    // so the end body rests on the handle and falls after it when the handle is pulled down.
+    // the confetti holder (1) and the cone (2, with the cap that flies off). The handle's hinge holds the end
+    // body where it hangs above the handle, so pulling the handle down draws the end away from the top; the
+    // handle's body (added with its hinge) is kinematic and stays where the finger leaves it.
     static void Popper(Transform p, int i)
     {
         Transform strings = Build.Node(p, "0", "string" + i);
@@ -161,6 +162,7 @@ public static partial class Scenes
         handle.Sprite();
         handle.Box();
         handle.Add<HingeJoint2D>();
+        handle.GetComponent<Rigidbody2D>().isKinematic = true;
         handle.Add<ObjectDrag_45>();
         Transform top = Build.Obj("top", strings, 0, 1);
         top.Add<Rigidbody2D>().isKinematic = true;

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's 2D and 3D physics: colliders (circle, box, polygon as its box, 3D box),
 // rigidbodies (2D and 3D) with gravity, overlap events (OnTriggerEnter2D, OnCollisionEnter2D), resting contacts,
-// joints that keep no constraint, and the pointer hit test behind OnMouseDown/OnMouseUp.
+// 2D hinges that hold their connected body, 3D joints whose body hangs where it is, and the pointer hit test
+// behind OnMouseDown/OnMouseUp.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -99,15 +100,29 @@ namespace UnityEngine
         public void MoveRotation(Quaternion rotation) { transform.rotation = rotation; }
     }
 
-    public class Joint : Component
+    /// <summary>Abstract, as in Unity; scenes add a concrete joint (HingeJoint).</summary>
+    public abstract class Joint : Component
     {
         public Rigidbody connectedBody;
         public Vector3 connectedAnchor;
     }
+    public class HingeJoint : Joint { }
+
+    /// <summary>
+    /// Holds its connected body so that the body's connected anchor lies on the joint's anchor (the object's
+    /// pivot). The connected anchor is configured when the body is connected, to the point of the body under the
+    /// anchor (Unity's autoConfigureConnectedAnchor). Like every Joint2D it requires a Rigidbody2D.
+    /// </summary>
     public class HingeJoint2D : Behaviour
     {
-        public Rigidbody2D connectedBody;
+        [SerializeField] Rigidbody2D m_ConnectedRigidBody;
         public Vector2 connectedAnchor;
+        public Rigidbody2D connectedBody
+        {
+            get { return m_ConnectedRigidBody; }
+            set { m_ConnectedRigidBody = value; if (value != null) connectedAnchor = value.transform.InverseTransformPoint(transform.position); }
+        }
+        internal override void OnAdded() { if (GetComponent<Rigidbody2D>() == null) gameObject.AddComponent<Rigidbody2D>(); }
     }
 
     public class Collision2D
@@ -157,6 +172,15 @@ namespace UnityEngine
                         b.velocity = Vector2.zero;
                         break;
                     }
+            }
+            // An enabled hinge puts its connected (dynamic) body back where the joint holds it.
+            foreach (HingeJoint2D j in Engine.LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<HingeJoint2D>()).ToList())
+            {
+                Rigidbody2D cb = j.connectedBody;
+                if (!j.enabled || j.destroyed || cb == null || cb.isKinematic) continue;
+                Vector2 shift = (Vector2)j.transform.position - (Vector2)cb.transform.TransformPoint(j.connectedAnchor);
+                cb.transform.position += (Vector3)shift;
+                cb.velocity = Vector2.zero;
             }
             Step3D(dt);
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
