@@ -93,13 +93,17 @@ public class StagesIITests
         Won(run, 54);
     }
 
-    // Three of the five pipes are offered; the user drags each pipe there is to its place.
+    // Three of the five pipes are offered; the user drags each pipe there is to its place. Each muffin then
+    // pops, rolls on past x 9.3 and goes (the user looks for it) before the stage closes.
     [Fact]
     public void PipesInPlaceWinAndTheMuffinsRoll()
     {
         string pipes = string.Concat(Enumerable.Range(1, 5).Select(i => "drag pipe_" + i + " pipe_hint_" + (i - 1) + ";wait 0.7;"));
-        HostRun run = Play(55, "wait 3.5;" + pipes + "wait 4");
-        Assert.True(run.Has(@"eff/pop"));
+        HostRun run = Play(55, "wait 3.5;" + pipes + HostRun.Each(0, 40, i => "wait 0.25;show muffin_0;show muffin_1"));
+        Assert.Equal(2, run.Count(@"eff/pop$"));
+        float closed = run.Time(@"\[scene\] unload game_55");
+        Assert.True(run.Time(@"\[show\] muffin_0 not active") < closed);
+        Assert.True(run.Time(@"\[show\] muffin_1 not active") < closed);
         Won(run, 55);
     }
 

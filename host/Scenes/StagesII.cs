@@ -202,13 +202,15 @@ public static partial class Scenes
     }
 
     // 55: the line (Pipe_55) with five pipe places, each with a hint; pipes 1-5 (three of them stay);
-    // muffins that fall on the line and roll along it.
+    // muffins that fall on the belt and roll along it. The "muffin" clip (its pop) sends startWorking at its
+    // end, as its animation asset does, so a popped muffin rolls on and leaves past x 9.3.
     static void BuildPipes(Transform game)
     {
         Sounds(game);
         GameInterface gi = game.GetComponent<GameInterface>();
         gi.ObjectNum = 1;
         gi.SuccIndex = 3;
+        gi.succdelay = 5.5f;   // the success screen waits while the muffins roll off the line
         Transform line = Build.Obj("pipe_line", game);
         for (int i = 0; i < 5; i++)
         {
@@ -216,12 +218,14 @@ public static partial class Scenes
             Art("pipe_hint_" + i, place, 0, 0, false);
         }
         for (int i = 1; i < 6; i++) Art("pipe_" + i, game, -6 + 3 * (i - 1), -4).Box();
-        Build.Obj("muffin_belt", game, -3, -1.5f).Box(8, 0.3f);
+        Build.Obj("muffin_belt", game, 0, -1.5f).Box(20, 0.3f);
+        AnimationClip pop = new AnimationClip { name = "muffin", length = 0.5f };
+        pop.events = new[] { new AnimationEvent { time = pop.length, functionName = "startWorking" } };
         for (int i = 0; i < 2; i++)
         {
-            Transform muffin = Art("muffin_" + i, game, -5 - 1.5f * i, -0.5f);
+            Transform muffin = Art("muffin_" + i, game, -2 - 1.5f * i, -0.5f);
             muffin.localScale = Vector3.one * 0.6f;
-            muffin.Add<Animator>();
+            muffin.Add<Animator>().runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { pop } };
             muffin.Add<Rigidbody2D>().gravityScale = 0;
             muffin.Add<PolygonCollider2D>().isTrigger = true;
             muffin.Add<MuffinMove>()._delay = 0.5f * i;

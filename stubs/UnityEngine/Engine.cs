@@ -408,6 +408,7 @@ namespace UnityEngine
             ForEachBehaviour(objs, "Update");
             RunInvokes();
             RunCoroutines();
+            Animator.Step(LiveObjects(), FrameTime);
             ForEachBehaviour(LiveObjects(), "LateUpdate");
             try { Frame?.Invoke(FrameTime); } catch (Exception e) { Report(e); }
             foreach (AsyncOperation op in operations.ToArray()) op.Step();

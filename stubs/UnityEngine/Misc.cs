@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: time, input, camera, renderers, sprites, sound, resources, application,
-// WWW, coroutine yields, scene management, attributes and UI text. Sound, video and URLs print lines.
+// Stand-in for the Unity engine: time, input, camera, renderers, sprites, animators (clip events), sound,
+// resources, application, WWW, coroutine yields, scene management, attributes and UI text. Sound, video and
+// URLs print lines.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -184,11 +185,51 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Plays a state by name. A state plays its controller's clip of that name when the scene declares one: each
+    /// frame (after Update) its time runs on at the Animator's speed, up to the clip's end, where it holds, and
+    /// each event the time passes is sent by name to the object's scripts, as Unity sends an AnimationEvent.
+    /// </summary>
     public class Animator : Behaviour
     {
         public float speed = 1f;
         public string state;
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { state = stateName; }
+        public RuntimeAnimatorController runtimeAnimatorController;
+        float time;
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0f)
+        {
+            state = stateName;
+            time = normalizedTime * (Clip()?.length ?? 0);
+        }
+        AnimationClip Clip() { return runtimeAnimatorController?.animationClips.FirstOrDefault(c => c.name == state); }
+
+        internal static void Step(List<GameObject> objs, float dt)
+        {
+            foreach (Animator a in objs.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Animator>()).ToList())
+            {
+                AnimationClip clip = a.Clip();
+                if (clip == null || !a.enabled || a.destroyed) continue;
+                float from = a.time;
+                a.time = Math.Min(clip.length, from + dt * a.speed);
+                foreach (AnimationEvent e in clip.events)
+                    if (e.time > from && e.time <= a.time) Engine.SendToObject(a.gameObject, e.functionName);
+            }
+        }
+    }
+    /// <summary>The states' clips, declared by the scene in place of the controller asset.</summary>
+    public class RuntimeAnimatorController : Object
+    {
+        public AnimationClip[] animationClips = new AnimationClip[0];
+    }
+    public class AnimationClip : Object
+    {
+        public float length = 1f;
+        public AnimationEvent[] events = new AnimationEvent[0];
+    }
+    public class AnimationEvent
+    {
+        public float time;
+        public string functionName;
     }
     public class Animation : Behaviour
     {
