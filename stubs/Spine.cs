@@ -59,7 +59,6 @@ namespace Spine {
 	public class ExposedList<T> {
 		public T[] Items = new T[0];
 
-		public int Count { get { return Items.Length; } }
 
 		public void Add (T item) {
 			Array.Resize(ref Items, Items.Length + 1);

@@ -77,7 +77,6 @@ namespace UnityEngine
             Print("scene", "unload " + sd.name);
             return true;
         }
-        internal static SceneData ActiveScene { get { return active; } }
 
         internal static SceneData SceneOf(GameObject go) { return go.transform.root.gameObject.scene; }
         internal static bool InScene(GameObject go)
@@ -266,10 +265,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string name)
         {
             invokes.RemoveAll(i => i.owner == owner && (name == null || i.name == name));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string name)
-        {
-            return invokes.Any(i => i.owner == owner && i.name == name);
         }
         static void RunInvokes()
         {

@@ -49,7 +49,6 @@ namespace UnityEngine
         public static void Move(Vector2 screen) { pos = screen; movePending = true; }
         public static void Release() { releasePending = true; down = false; }
         public static void Key(KeyCode key) { keysPending.Add(key); }
-        public static bool IsDown { get { return down; } }
 
         internal static void BeginFrame()
         {
@@ -73,10 +72,7 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get { return new Vector3(pos.x, pos.y, 0); } }
         public static bool GetMouseButton(int button) { return button == 0 && down; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && pressedThisFrame; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && releasedThisFrame; }
         public static Touch[] touches { get { return touchLive ? new[] { new Touch { fingerId = 0, position = pos, phase = phase } } : new Touch[0]; } }
-        public static int touchCount { get { return touches.Length; } }
         public static Touch GetTouch(int index) { return touches[index]; }
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
         public static bool GetKeyDown(string name) { return keysDown.Any(k => k.ToString().ToLowerInvariant() == name.ToLowerInvariant()); }
@@ -90,7 +86,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5.4f;
         public float nearClipPlane = 0.3f;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
@@ -161,7 +156,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
         internal override Vector2 LocalSize { get { return sprite == null ? Vector2.zero : new Vector2(sprite.rect.width / sprite.pixelsPerUnit, sprite.rect.height / sprite.pixelsPerUnit); } }
     }
     public class MeshRenderer : Renderer { }
@@ -231,12 +225,7 @@ namespace UnityEngine
         public float time;
         public string functionName;
     }
-    public class Animation : Behaviour
-    {
-        public string clip;
-        public bool Play() { return true; }
-        public bool Play(string name) { clip = name; return true; }
-    }
+    public class Animation : Behaviour { }
 
     public class ParticleSystem : Component
     {
@@ -254,9 +243,7 @@ namespace UnityEngine
         public bool isPlaying;
         public void Play() { isPlaying = true; Engine.Print("sound", clip == null ? "(none)" : clip.name); }
         public void PlayOneShot(AudioClip c) { Engine.Print("sound", c == null ? "(none)" : c.name); }
-        public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
         public void Stop() { if (isPlaying) Engine.Print("sound", "stop " + clip.name); isPlaying = false; }
-        public void Pause() { isPlaying = false; }
     }
 
     public static class Resources
@@ -266,7 +253,7 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -346,13 +333,9 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Additive }
 
-    public struct Scene
-    {
-        public string name;
-        public int buildIndex;
-    }
+    public struct Scene { }
 
     public static class SceneManager
     {
@@ -375,11 +358,11 @@ namespace UnityEngine.UI
     public class Text : Behaviour
     {
         public string text = "";
-        public Color color = Color.white;
     }
 }
 
 namespace UnityEngine.Rendering
 {
-    public enum ShadowCastingMode { Off, On }
+    // SoundCtrl imports this namespace but uses nothing from it; a namespace needs a type to be seen.
+    class Placeholder { }
 }

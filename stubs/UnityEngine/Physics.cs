@@ -35,7 +35,6 @@ namespace UnityEngine
             Vector2 l = LocalSize;
             return Math.Abs(local.x - offset.x) <= l.x / 2f && Math.Abs(local.y - offset.y) <= l.y / 2f;
         }
-        public Bounds bounds { get { Vector2 h = WorldHalf; return new Bounds(WorldCenter, new Vector3(h.x * 2, h.y * 2, 0)); } }
     }
 
     public class CircleCollider2D : Collider2D
@@ -128,9 +127,7 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider;
-        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics2D
