@@ -153,8 +153,8 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             List<Collider2D> cols = Live();
-            List<Rigidbody2D> bodies = Engine.LiveObjects().Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<Rigidbody2D>()).Where(b => !b.destroyed).ToList();
+            List<GameObject> live = Engine.LiveObjects().Where(g => g.activeInHierarchy).ToList();
+            List<Rigidbody2D> bodies = live.SelectMany(g => g.components.OfType<Rigidbody2D>()).Where(b => !b.destroyed).ToList();
             foreach (Rigidbody2D b in bodies)
             {
                 if (b.isKinematic) continue;
@@ -171,7 +171,7 @@ namespace UnityEngine
                     }
             }
             // An enabled hinge puts its connected (dynamic) body back where the joint holds it.
-            foreach (HingeJoint2D j in Engine.LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<HingeJoint2D>()).ToList())
+            foreach (HingeJoint2D j in live.SelectMany(g => g.components.OfType<HingeJoint2D>()))
             {
                 Rigidbody2D cb = j.connectedBody;
                 if (!j.enabled || j.destroyed || cb == null || cb.isKinematic) continue;
@@ -179,7 +179,7 @@ namespace UnityEngine
                 cb.transform.position += (Vector3)shift;
                 cb.velocity = Vector2.zero;
             }
-            Step3D(dt);
+            Step3D(live, dt);
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             List<(Collider2D, Collider2D)> began = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < cols.Count; i++)
@@ -212,9 +212,8 @@ namespace UnityEngine
         }
         // 3D bodies fall the same way and stop on a solid 3D box (seen in x and y only); a body on a joint hangs
         // where it is.
-        static void Step3D(float dt)
+        static void Step3D(List<GameObject> live, float dt)
         {
-            List<GameObject> live = Engine.LiveObjects().Where(g => g.activeInHierarchy).ToList();
             List<BoxCollider> boxes = live.SelectMany(g => g.components.OfType<BoxCollider>()).Where(c => c.enabled && !c.destroyed && !c.isTrigger).ToList();
             foreach (Rigidbody b in live.SelectMany(g => g.components.OfType<Rigidbody>()).Where(b => !b.destroyed).ToList())
             {
