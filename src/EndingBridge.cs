@@ -44,6 +44,12 @@ public class EndingBridge : MonoBehaviour {
     {
         EndingScene_Main.SceneInit();
         CancelInvoke();
+        foreach (Transform _item in hrtContainer)
+        {
+            _item.DOKill(false);
+            _item.GetComponent<SpriteRenderer>().material.DOKill(false);
+        }
+        reset();
     }
 
     void endingStartAddonStart()

@@ -53,6 +53,7 @@ public class GUI_main : MonoBehaviour
 		
 	}
 	public void callStartScene(){
+		CancelInvoke();
 		TimeProgress.timerStop ();
 		tobiGameStart.forceQuit ();
 	}

@@ -73,15 +73,15 @@ public class GameAll : MonoBehaviour {
 	}
 
 	public void nextRandomGame() {
+		if (AllList.Length == 0) {
+			AllList = new Transform[Info.allGameLength];
+			for (int i = 0; i < Info.allGameLength; i++){
+				AllList [i] = transform.GetChild (i);
+				AllList [i].gameObject.SetActive (true);
+			}
+		}
 		if (isGameLoad) {
 
-			if (AllList.Length == 0) {
-				AllList = new Transform[Info.allGameLength];
-				for (int i = 0; i < Info.allGameLength; i++){
-					AllList [i] = transform.GetChild (i);
-					AllList [i].gameObject.SetActive (true);
-				}
-			}
 			
 			Info.currentTrigg = AllList [Random.Range (0, AllList.Length)].GetComponent<GameTrigger> ();
 			

@@ -5,6 +5,7 @@ using UnityEngine.SceneManagement;
 /// Loads a game scene additively and holds it until gameStart lets it activate.
 /// </summary>
 public class GameLoader : MonoBehaviour {
+    // -99 while no game scene is loading or loaded.
     private int SceneIndex = -99;
     private AsyncOperation async;
     public void newGameOpen()
@@ -15,7 +16,8 @@ public class GameLoader : MonoBehaviour {
         SceneIndex = Info.currentTrigg.transform.GetSiblingIndex() + 2;
         async = SceneManager.LoadSceneAsync(SceneIndex, LoadSceneMode.Additive);
         async.allowSceneActivation = false;
-        StartCoroutine(loadCoroutine());
+        StopCoroutine("loadCoroutine");
+        StartCoroutine("loadCoroutine");
     }
      IEnumerator loadCoroutine()
     {
@@ -48,7 +50,10 @@ public class GameLoader : MonoBehaviour {
     public void gameClose()
     {
 
+        if (SceneIndex == -99)
+            return;
         SceneManager.UnloadScene(SceneIndex);
+        SceneIndex = -99;
         Resources.UnloadUnusedAssets();
     }
     void loadComplete()

@@ -35,7 +35,7 @@ public class ItemButt : MonoBehaviour {
 
         transform.GetComponent<SpriteRenderer>().material.DOColor(new Color(4, 4,4), 0);
         transform.GetComponent<SpriteRenderer>().material.DOColor(new Color(1, 1, 1), 1f);
-        Info.snd.addEff(sndList[Random.Range(0, 8)]);
+        Info.snd.addEff(sndList[Random.Range(0, sndList.Length)]);
     }
 
     void OnTriggerEnter2D(Collider2D coll)

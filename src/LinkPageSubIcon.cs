@@ -97,7 +97,12 @@ public class LinkPageSubIcon : TouchObj {
 
 		if(activate) {
 			fingerID = _touchID;
-			touch = Input.GetTouch(fingerID);
+			foreach(Touch _t in Input.touches){
+				if(_t.fingerId == fingerID){
+					touch = _t;
+					break;
+				}
+			}
 
 			dragging = true;
 			dist = listContainer.position.z - Camera.main.transform.position.z;

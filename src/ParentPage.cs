@@ -38,7 +38,7 @@ public class ParentPage : MonoBehaviour {
 		int num;
 		// Digits 3,0,7,1 give the text "THREE, ZERO, SEVEN, ONE" and passNumber "3071".
 		for(int i=0; i<4; i++){
-			num = (int)Random.Range(0f, 10f);
+			num = Random.Range(0, 10);
 			NumberText.text += numAlphabet[num];
 			if(i != 3) {
 				NumberText.text += ", ";

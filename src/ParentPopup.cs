@@ -21,10 +21,14 @@ public class ParentPopup : MonoBehaviour {
 	}
 
 	IEnumerator loadroutine() {
-		WWW www = new WWW(popupkeyImgURL);
+		using WWW www = new WWW(popupkeyImgURL);
 		
 		yield return www;
 		
+		// A key image that fails to load leaves the cleared container empty.
+		if (www.error != null) {
+			yield break;
+		}
 		Texture2D tex = www.texture;
 		// The rect drops the top pixel row; the pivot sits just below the bottom edge.
 		Sprite sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height-1), new Vector2(0f, -0.01f));

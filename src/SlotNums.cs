@@ -97,7 +97,9 @@ public class SlotNums : MonoBehaviour {
 
 	}
 	void OnMouseDown(){
-		// Tapping replays the heart flight toward the current slot.
+		// Tapping replays the heart flight toward the current slot; before the first success there is none.
+		if (succNum == 0)
+			return;
 		ScaleUtil.setScale (HRTani, 0f, 0f, 9999);		
 		Invoke("hrtStart", 1.3f);
 	}

@@ -24,11 +24,12 @@ public class MainSceneTests
     }
 
     // Without --game the session picks its games at random (GameAll.nextRandomGame); whichever comes, left alone
-    // it times out. A win filling a heart is in FiveWinsStartTheEndingAndSnackTimeThenANewSession.
+    // it times out. A win filling a heart is in FiveWinsStartTheEndingAndSnackTimeThenANewSession. A tap on the hearts
+    // before any win has no heart to fly to.
     [Fact]
     public void SessionPlaysARandomGameThatFailsOnTimeoutThenAnotherFollows()
     {
-        HostRun run = new HostRun(Start + "wait 1;show GUI_BGcolor;wait 21.3;show TobiFail;wait 3");
+        HostRun run = new HostRun(Start + "wait 1;show GUI_BGcolor;tap SlotNums;wait 21.3;show TobiFail;wait 3");
         float title = run.Time(@"\[sound\] voc/mw_");
         Assert.Single(run.Lines, l => l.Contains("[show] GUI_BGcolor/"));
         string[] games = run.Lines.Where(l => l.Contains("[scene] load game_")).ToArray();
@@ -40,6 +41,7 @@ public class MainSceneTests
         Assert.True(HostRun.Secs(games[1]) > fail);
         Assert.NotEqual(games[0].Split(' ').Last(), games[1].Split(' ').Last());
         Assert.DoesNotContain(run.Lines, l => l.Contains("[error]"));
+        Assert.False(run.Has(@"\[sound\] eff/success_c"));
     }
 
     [Fact]
@@ -70,6 +72,18 @@ public class MainSceneTests
         Assert.True(run.Has(@"\[show\] TitlePage/StartButton "));
         Assert.Contains(run.Lines, l => l.Contains("[scene] unload game_") && HostRun.Secs(l) > home + 3);
         Assert.False(run.Has(@"\[quit\]"));
+
+        // Escape while the hearts of the ending fly: the ending stops, the hearts go back, and a new session is left alone.
+        string round = "wait 1.7;" + string.Concat(Enumerable.Repeat("key A;", 10));
+        run = new HostRun(Start + "wait 0.7;" + string.Concat(Enumerable.Repeat(round + "wait 4.4;", 4)) + round
+            + "wait 4.1;key Escape;wait 1.5;tap StartButton;wait 8;show EndHearts;wait 4", "--game 20");
+        float escape = run.Time(@"\[scene\] unload game_3");
+        Assert.True(run.Time(@"\[sound\] voc/yeah_") < escape);
+        Assert.DoesNotContain(run.Lines, l => Regex.IsMatch(l, @"eff/slot_[hi]$|voc/snack_time_") && HostRun.Secs(l) > escape);
+        Assert.False(run.Has(@"\[show\] .*/EndHeart_"));
+        Assert.Contains(run.Lines, l => l.Contains("[scene] load game_") && HostRun.Secs(l) > escape);
+        Assert.DoesNotContain(run.Lines, l => l.Contains("[scene] unload game_") && HostRun.Secs(l) > escape);
+        Assert.DoesNotContain(run.Lines, l => l.Contains("[error]"));
     }
 
     [Fact]

@@ -138,6 +138,7 @@ public static partial class Scenes
         tp.tobiIconAni = timeIcon.Skel(3);
 
         Transform slots = Build.Node(guiObj, "2", "SlotNums").At(3, 4.7f);
+        slots.Box(4.5f, 1).offset = new Vector2(1.8f, 0);
         Transform nums = Build.Obj("Nums", slots);
         nums.Sprite();
         Transform hearts = Build.Obj("Hearts", slots);

@@ -70,7 +70,7 @@ namespace UnityEngine
         internal static bool UnloadScene(SceneData reg)
         {
             SceneData sd = reg == null ? null : loaded.FirstOrDefault(s => s.name == reg.name);
-            if (sd == null) return false;
+            if (sd == null) throw new ArgumentException("Scene to unload is invalid");
             foreach (GameObject go in sd.roots.ToArray()) DestroyNow(go);
             loaded.Remove(sd);
             if (active == sd) active = loaded.FirstOrDefault();

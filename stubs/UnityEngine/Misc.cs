@@ -298,7 +298,7 @@ namespace UnityEngine
 
     /// <summary>Loads file:// (at once, so that frames do not race the clock) and http(s):// addresses; an image
     /// is decoded with StbImageSharp.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly System.Threading.Tasks.Task<byte[]> task;
@@ -311,6 +311,7 @@ namespace UnityEngine
                  catch (Exception e) { task = System.Threading.Tasks.Task.FromException<byte[]>(e); }
         }
         public bool isDone { get { return task.IsCompleted; } }
+        public void Dispose() { }
         public string error { get { return task.IsFaulted ? task.Exception.GetBaseException().Message : null; } }
         public byte[] bytes { get { return error == null ? task.Result : new byte[0]; } }
         public string data { get { return text; } }
