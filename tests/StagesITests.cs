@@ -30,11 +30,13 @@ public class StagesITests
     }
 
     // Games 2, 4, 6 and 8 follow one another; 4 and 8 flash the bands at the end, 8 with the robot's sound.
+    // A band comes in to its place in the stage, which sits half a unit right of the origin.
     [Fact]
     public void BandsStickToTheirSpotsInAllFourGames()
     {
         string four = HostRun.Each(0, 4, i => "drag band_" + i + " band_spot_" + i), six = HostRun.Each(0, 6, i => "drag band_" + i + " band_spot_" + i);
-        HostRun run = Play(2, four + "wait 6.5;" + six + "wait 6.5;" + four + "wait 6.5;" + six + "wait 1");
+        HostRun run = Play(2, "show band_0;" + four + "wait 6.5;" + six + "wait 6.5;" + four + "wait 6.5;" + six + "wait 1");
+        Assert.Contains(run.Lines, l => l.Contains("[show] stage_2/game/band_0 (-5.50,2.70)"));
         Assert.Equal(4, run.Wins);
         Assert.True(run.Count(@"eff/slot_j_[a-e]$") >= 12);
         Assert.True(run.Has(@"\[sound\] eff/Robot$"));

@@ -77,10 +77,12 @@ public static partial class Scenes
         Build.Node(game, "7", "sock_star").Add<ParticleSystem>();
     }
 
-    // n bands, and their spots (each with its mark at child 0) from child first on.
+    // n bands, and their spots (each with its mark at child 0) from child first on; the stage sits half a unit
+    // right of the world origin.
     static void Bands(Transform game, int n, int first)
     {
         Counts(game, n, n);
+        game.At(0.5f, 0);
         for (int i = 0; i < n; i++) Piece(game, "band_" + i, -6, Row(n, i));
         for (int i = 0; i < n; i++)
             Build.Node(Build.Node(game, (first + i).ToString(), "band_spot_" + i).At(4, Row(n, i)), "0", "band_mark_" + i).Sprite();
