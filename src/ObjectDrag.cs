@@ -39,7 +39,7 @@ public class ObjectDrag : TouchObj
         transform.localPosition = defaultPosition * Random.Range(1.2f, 1.5f);
 
         float startGap = Random.Range(0, 0.5f);
-        transform.DOMove(defaultPosition, 0.4f).SetEase(Ease.OutBack).SetDelay(startGap).OnStart(onStart);
+        transform.DOLocalMove(defaultPosition, 0.4f).SetEase(Ease.OutBack).SetDelay(startGap).OnStart(onStart);
 
         gameObject.SetActive(false);
     }

@@ -22,10 +22,12 @@ public class StagesITests
         Assert.Equal(1, run.Wins);
     }
 
+    // A sock comes in to its place among the socks, which sit half a unit right of the origin.
     [Fact]
     public void SocksMakeAPair()
     {
-        HostRun run = Play(3, "drag sock_a sock_b;wait 1");
+        HostRun run = Play(3, "show sock_a;drag sock_a sock_b;wait 1");
+        Assert.Contains(run.Lines, l => l.Contains("[show] stage_3/game/socks/sock_a (-3.50,-1.00)"));
         Assert.Equal(1, run.Wins);
     }
 

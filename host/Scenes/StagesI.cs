@@ -66,11 +66,11 @@ public static partial class Scenes
         for (int i = 0; i < 2; i++) Build.Obj("bubble_" + i, game).Skel(7);
     }
 
-    // Child 0 holds the two socks and the pair (Socks_03); child 7 the star particle.
+    // Child 0, half a unit right of the origin, holds the two socks and the pair (Socks_03); child 7 the star particle.
     static void Socks(Transform game)
     {
         Counts(game, 1, 1);
-        Transform socks = Build.Obj("socks", game);
+        Transform socks = Build.Obj("socks", game, 0.5f);
         Piece(socks, "sock_a", -4, -1);
         Piece(socks, "sock_b", 4, 1);
         Build.Obj("sock_pair", socks).Sprite();
