@@ -42,7 +42,7 @@ public class ObjectDragInter : TouchObj
         transform.localPosition = defaultPosition * Random.Range(1.2f, 1.5f);
 
         float startGap = Random.Range(0, 0.5f);
-        transform.DOMove(defaultPosition, 0.4f).SetEase(Ease.OutBack).SetDelay(startGap).OnStart(onStart).OnComplete(onComplete);
+        transform.DOLocalMove(defaultPosition, 0.4f).SetEase(Ease.OutBack).SetDelay(startGap).OnStart(onStart).OnComplete(onComplete);
 
         transform.DOScale(new Vector3(dScale, Mathf.Abs(dScale)), 0);
 

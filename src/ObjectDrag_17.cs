@@ -79,7 +79,7 @@ public class ObjectDrag_17 : ObjectDragInter
 					InvokeRepeating ("chkDistance2", 1.5f, 0.05f);
 					endLine += endLineAdd;
 					if(tempPositionAdd > 1) {
-						transform.DOMoveY(defaultPosition.y + GetComponent<ObjSuper>().gamestep * tempPositionAdd * (-0.3f), 0.5f, false).SetEase(Ease.OutBack).SetDelay(0.3f);
+						transform.DOLocalMoveY(defaultPosition.y + GetComponent<ObjSuper>().gamestep * tempPositionAdd * (-0.3f), 0.5f, false).SetEase(Ease.OutBack).SetDelay(0.3f);
 					}
 				} else {
 					GetComponent<Collider2D>().enabled = false;

@@ -216,9 +216,9 @@ namespace DG.Tweening
             return DOTween.To(t, d, () => t.localPosition.x, x => { Vector3 v = t.localPosition; v.x = x; t.localPosition = v; }, end);
         }
 
-        public static Tweener DOLocalMoveY(this Transform t, float end, float d)
+        public static Tweener DOLocalMoveY(this Transform t, float end, float d, bool snapping = false)
         {
-            return DOTween.To(t, d, () => t.localPosition.y, y => { Vector3 v = t.localPosition; v.y = y; t.localPosition = v; }, end);
+            return DOTween.To(t, d, () => t.localPosition.y, y => { Vector3 v = t.localPosition; v.y = snapping ? MathF.Round(y) : y; t.localPosition = v; }, end);
         }
 
         public static Tweener DOScale(this Transform t, Vector3 end, float d)

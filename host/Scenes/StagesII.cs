@@ -40,9 +40,10 @@ public static partial class Scenes
     }
 
     // 16, 17: child 0 the dish (or cone) the user moves left and right, its child 0 the DishTemp with a
-    // preview a part index; child 1 shows the parts caught so far.
+    // preview a part index; child 1 shows the parts caught so far. The stage sits half a unit right of the origin.
     static void Catcher(Transform game, string name, int previews, int steps)
     {
+        game.At(0.5f, 0);
         GameInterface gi = game.GetComponent<GameInterface>();
         gi.ObjectNum = 1;
         gi.SuccIndex = steps;
