@@ -39,7 +39,7 @@ public class ObjectDrag_07 : TouchObj
 	{
 		transform.localPosition = defaultPosition*Random.Range(1.2f,1.5f);
 		float a = Random.Range(0f, 0.5f);
-		transform.DOMove(defaultPosition, 0.4f).SetDelay(a).SetEase(Ease.OutBack).OnStart(onStart);
+		transform.DOLocalMove(defaultPosition, 0.4f).SetDelay(a).SetEase(Ease.OutBack).OnStart(onStart);
 
 		this.gameObject.SetActive(false);
         

@@ -41,7 +41,7 @@ public class ObjectDrag_32 : TouchObj
 	void Start() {
 		transform.localPosition = defaultPosition * Random.Range(1.2f, 1.5f);
 		float gap = Random.Range(0f, 0.5f);
-		transform.DOMove(defaultPosition,0.4f,false).SetEase(Ease.OutBack).SetDelay(gap).OnStart(onStart);
+		transform.DOLocalMove(defaultPosition,0.4f,false).SetEase(Ease.OutBack).SetDelay(gap).OnStart(onStart);
 		gameObject.SetActive (false);
 		transform.parent.GetComponent<DecoTemp> ().pointOut ();
 	}

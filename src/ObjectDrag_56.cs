@@ -33,7 +33,7 @@ public class ObjectDrag_56 : TouchObj
 		transform.localPosition = defaultPosition * Random.Range(1.2f,1.5f);
 
 		float delay = Random.Range(0f, 0.5f);
-		transform.DOMove(defaultPosition, 0.4f).SetEase(Ease.OutBack).SetDelay(delay).OnStart(onStart);
+		transform.DOLocalMove(defaultPosition, 0.4f).SetEase(Ease.OutBack).SetDelay(delay).OnStart(onStart);
 
 		gameObject.SetActive(false);
 

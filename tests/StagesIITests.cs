@@ -35,11 +35,13 @@ public class StagesIITests
         Assert.Equal(parts, Won(run, game).Count(l => l.Contains("eff/catch")));
     }
 
+    // A decoration comes in to its place in the stage, which sits half a unit right of the origin.
     [Fact]
     public void CakeDecorationsDroppedOnTheSpotsWin()
     {
-        HostRun run = Play(32, "wait 3;drag deco_0 cake_spot_0_mark;wait 0.5;drag deco_1 cake_spot_1_mark;wait 0.5;"
+        HostRun run = Play(32, "wait 3;show deco_0;drag deco_0 cake_spot_0_mark;wait 0.5;drag deco_1 cake_spot_1_mark;wait 0.5;"
             + "drag deco_2 cake_spot_2_mark;wait 6");
+        Assert.Contains(run.Lines, l => l.Contains("[show] stage_32/game/deco_0 (-3.50,-4.00)"));
         Assert.Equal(3, run.Count(@"eff/slot_j_[abc]"));
         Won(run, 32);
     }
@@ -109,11 +111,13 @@ public class StagesIITests
         Won(run, 55);
     }
 
+    // A snack comes in to its place in the stage, which sits half a unit right of the origin.
     [Fact]
     public void FeedingEachMonsterItsSnackWins()
     {
-        HostRun run = Play(56, "wait 3;drag snack_0 monster_0;wait 0.5;drag snack_1 monster_1;wait 0.5;"
+        HostRun run = Play(56, "wait 3;show snack_0;drag snack_0 monster_0;wait 0.5;drag snack_1 monster_1;wait 0.5;"
             + "drag snack_2 monster_2;wait 6");
+        Assert.Contains(run.Lines, l => l.Contains("[show] stage_56/game/snack_0 (-4.50,-3.50)"));
         Assert.Equal(3, run.Count(@"eff/tobi_eat_[ad]"));
         Won(run, 56);
     }

@@ -44,12 +44,14 @@ public class StagesITests
         Assert.True(run.Has(@"\[sound\] eff/Robot$"));
     }
 
-    // One scarf fits; the user tries each on the boy (7), then on the cat (11).
+    // One scarf fits; the user tries each on the boy (7), then on the cat (11). A scarf comes in to its place in the
+    // stage, which sits half a unit right of the origin.
     [Fact]
     public void OnlyTheTargetScarfFitsBoyThenCat()
     {
         string scarves = HostRun.Each(0, 3, i => "drag scarf_" + i + " 3,1");
-        HostRun run = Play(7, scarves + "wait 6.5;" + scarves + "wait 1");
+        HostRun run = Play(7, "show scarf_0;" + scarves + "wait 6.5;" + scarves + "wait 1");
+        Assert.Contains(run.Lines, l => l.Contains("[show] stage_7/game/scarf_0 (-5.50,1.80)"));
         Assert.Equal(2, run.Wins);
     }
 

@@ -104,9 +104,11 @@ public static partial class Scenes
         Build.Node(game, "9/0", "band_tobi_face").Skel(7);
     }
 
+    // The scarves' stage sits half a unit right of the origin.
     static void Scarves(Transform game)
     {
         Counts(game, 3, 1);
+        game.At(0.5f, 0);
         for (int i = 0; i < 3; i++) Piece(game, "scarf_" + i, -6, Row(3, i));
     }
 

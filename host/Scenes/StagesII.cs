@@ -56,10 +56,12 @@ public static partial class Scenes
         for (int i = 0; i < steps; i++) Art(name + "_done_" + i, done, 0, -0.6f * i, false);
     }
 
-    // 32: decorations 0-2 below, DecoTemp spots 3-5 on the cake, each with a preview a decoration and a marker.
+    // 32: decorations 0-2 below, DecoTemp spots 3-5 on the cake, each with a preview a decoration and a marker; the
+    // stage sits half a unit right of the origin.
     static void BuildCake(Transform game)
     {
         Sounds(game);
+        game.At(0.5f, 0);
         GameInterface gi = game.GetComponent<GameInterface>();
         gi.ObjectNum = 3;
         gi.SuccIndex = 3;
@@ -233,10 +235,12 @@ public static partial class Scenes
         }
     }
 
-    // 56: snacks 0-2 below, monsters 3-5 above (child 1 and 2 the eyes, child 3 the eating mouth).
+    // 56: snacks 0-2 below, monsters 3-5 above (child 1 and 2 the eyes, child 3 the eating mouth); the stage sits
+    // half a unit right of the origin.
     static void BuildMonsters(Transform game)
     {
         Sounds(game);
+        game.At(0.5f, 0);
         GameInterface gi = game.GetComponent<GameInterface>();
         gi.ObjectNum = 3;
         gi.SuccIndex = 3;
