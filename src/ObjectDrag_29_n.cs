@@ -22,7 +22,7 @@ public class ObjectDrag_29_n : MonoBehaviour
 	public float addLocalRotationZ = 0f;
 	Transform startTarget, prevTarget;
 
-	bool activate= true, over = true;
+	bool activate= true, activate_ = true, over = true;
 
 	public float distance = 20f;
 	public float tScale = 1.7f;
@@ -134,11 +134,11 @@ public class ObjectDrag_29_n : MonoBehaviour
 					TextEff.makePrefeb(Info.starSuccCircle, prevTarget.localPosition, prevTarget, false);
 					line.nextDot (targetObject, false);
 					targetObject = starpositionList [0];
-				} else if(starpositionList.Length == 0 && activate) {
+				} else if(starpositionList.Length == 0 && activate_) {
 					TextEff.makePrefeb(Info.starSuccCircle, prevTarget.localPosition, prevTarget, false);
 					line.nextDot (targetObject, false);
 					targetObject = startTarget;
-					activate = false;
+					activate_ = false;
 				} else {
 					line.nextDot (targetObject, true);
 					GetComponentInParent<GameInterface> ().succIntAdd ();

@@ -25,11 +25,12 @@ public class StagesIVTests
         Won(run, 23);
     }
 
+    // The mouse's star is let go at the last star and then dragged on from there to close the loop.
     [Fact]
     public void DrawingRoundBothStarsWithTouchAndMouseWins()
     {
         HostRun run = new HostRun(Start + "drag star_touch star_a0 star_a1 star_a2 star_a3 start_a;"
-            + "drag star_mouse star_b0 star_b1 star_b2 star_b3 start_b;wait 4", "--game 29");
+            + "drag star_mouse star_b0 star_b1 star_b2 star_b3;drag star_mouse start_b;wait 4", "--game 29");
         run.Time(@"\[log\] Unity Editor");
         Assert.Equal(6, run.Count(@"\[sound\] eff/slot_j_[a-e]$"));
         Assert.Equal(5, run.Count(@"\[sound\] eff/slot_j_slot_j_d"));
