@@ -79,7 +79,6 @@ public class TobiJump_14 : ObjSuper {
             SpineUtil.setAnimationIndex(bone,0,true);
             Info.snd.addEff("tobi_b");
             
-            currentGame.succIntAdd();
             EffectCtrl.star2(transform.position);
         }
 

@@ -12,12 +12,14 @@ public class StagesIIITests
     static string Repeat(int n, string commands) { return string.Concat(Enumerable.Repeat(commands + ";", n)); }
 
     // Right after the start every board is below Tobi: four quick jumps land on the three boards and the far side.
+    // Each landing on a board is a step; the far side is the round's one success.
     [Fact]
     public void BoardJumpLandsOnThreeBoards()
     {
         HostRun run = Play(14, Repeat(4, "tap JumpButton;wait 0.75") + "wait 1");
         Assert.Equal(4, run.Count(@"\[sound\] eff/bounce$"));
         Assert.False(run.Has(@"eff/jump_fail"));
+        Assert.Equal(3, run.Steps);
         Assert.Equal(1, run.Wins);
     }
 

@@ -41,10 +41,10 @@ public static partial class Scenes
 
     // 14: Tobi (child 0) jumps from board to board when the button is tapped; a landing zone tagged "jumpcoll"
     // sits above each board, the board itself (untagged) below: landing on it fails. The boards start below
-    // Tobi and rise at 0.12 to 0.24 a second (Board picks its speed up to the one set). Finishing counts twice.
+    // Tobi and rise at 0.12 to 0.24 a second (Board picks its speed up to the one set). Finishing counts once.
     static void BoardJump(Transform game)
     {
-        GameInterface gi = Setup(game, 0, 2);
+        GameInterface gi = Setup(game, 0, 1);
         Transform tobi = Part(game, "JumpTobi", -3.5f, -1f);
         Part(tobi, "body").Skel(4);
         Part(tobi, "fail", active: false).Skel(2);
