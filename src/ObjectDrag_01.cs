@@ -78,11 +78,11 @@ public class ObjectDrag_01 : TouchObj
                 rend.sortingOrder = 998;
                 transform.DOScale(dScale, 0.3f);
                 transform.DORotate(defaultRotation, 0.3f);
-                GetComponentInParent<SoundInter>().playoversucc();
+                GetComponentInParent<SoundInter>().playoverfail();
             }
             else
             {
-                GetComponentInParent<SoundInter>().playoverfail();
+                GetComponentInParent<SoundInter>().playoversucc();
                 activate = false;
                 transform.DOKill();
 

@@ -10,7 +10,8 @@ public class StagesITests
         return new HostRun("wait 7;tap StartButton;wait 3;" + commands, "--game " + game);
     }
 
-    // Only the slot at the top takes its shoe; the user tries every shoe there, then waits for the scroll.
+    // Only the slot at the top takes its shoe; the user tries every shoe there, then waits for the scroll. Each
+    // shoe that fits sounds the stage's fit sound, each one sent back its fail sound.
     [Theory]
     [InlineData(1, 4, "3,3")]
     [InlineData(5, 5, "3,0")]
@@ -18,6 +19,8 @@ public class StagesITests
     {
         string round = HostRun.Each(0, shoes, i => "drag shoe_" + i + " " + top) + "wait 1.5;";
         HostRun run = Play(game, string.Concat(Enumerable.Repeat(round, shoes)));
+        Assert.Equal(shoes, run.Count(@"eff/slot_j_[a-e]$"));
+        Assert.True(run.Has(@"eff/jump_fail$"));
         Assert.Equal(shoes - 1, run.Steps);
         Assert.Equal(1, run.Wins);
     }

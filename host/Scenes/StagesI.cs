@@ -55,6 +55,7 @@ public static partial class Scenes
     static void Shoes(Transform game, int n, float top)
     {
         Counts(game, n, n);
+        Sounds(game);
         for (int i = 0; i < n; i++) Piece(game, "shoe_" + i, -5, n - 1 - 2 * i);
         Transform slots = Build.Obj("slots", game, 3, top);
         for (int i = 0; i < n; i++)
