@@ -27,7 +27,7 @@ public class Dish_16 : ObjSuper
                 instant = (Transform)Instantiate(Info.sandwich6, transform.position, Quaternion.identity);
                 break;
             default:
-                int index = (int)Random.Range(0f, (float)list.Length);
+                int index = Random.Range(0, list.Length);
                 switch (list[index])
                 {
                     case 0:

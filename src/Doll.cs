@@ -13,7 +13,7 @@ public class Doll : MonoBehaviour
     void Start()
     {
         dust = transform.GetChild(0);
-        int rand = (int)UnityEngine.Random.Range(0f, 4f);
+        int rand = UnityEngine.Random.Range(0, 4);
         if(rand != 3)
         {
             Destroy(dust.GetChild(rand).gameObject);

@@ -19,7 +19,7 @@ public class Doll_47 : MonoBehaviour
 
         for (int i = 0; i < 3; i++)
         {
-            Transform selected = tr[(int)Random.Range(0f, tr.Length)];
+            Transform selected = tr[Random.Range(0, tr.Length)];
             tr = ArrUtil.removeElementTransform(tr, selected);
             dolls[i] = selected.gameObject.AddComponent<Doll>();
         }

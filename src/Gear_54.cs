@@ -16,9 +16,9 @@ public class Gear_54 : MonoBehaviour {
             child.GetChild(0).gameObject.SetActive(false);
         }
 
-        list[0] = targetGear1 = transform.GetChild((int)Random.Range(0f,6f));
-        list[1] = targetGear2 = transform.GetChild((int)Random.Range(0f,3f) + 6);
-        list[2] = targetGear3 = transform.GetChild((int)Random.Range(0f,3f) + 9);
+        list[0] = targetGear1 = transform.GetChild(Random.Range(0,6));
+        list[1] = targetGear2 = transform.GetChild(Random.Range(0,3) + 6);
+        list[2] = targetGear3 = transform.GetChild(Random.Range(0,3) + 9);
 
         foreach (Transform target in list)
         {
@@ -50,7 +50,7 @@ public class Gear_54 : MonoBehaviour {
             {
                 target.sceneStart();
             }
-            Destroy(this);
+            enabled = false;
         }
 
     }

@@ -12,7 +12,7 @@ public class HammerEff : MonoBehaviour {
 			c.gameObject.SetActive (false);		
 		}
 		
-		int rand = (int)Random.Range (0f, 2f);
+		int rand = Random.Range (0, 2);
 		// Shows one randomly chosen child, since all of them were hidden above.
 		transform.GetChild (rand).gameObject.SetActive (true);
 		

@@ -5,16 +5,16 @@ public class Mixjam_51 : MonoBehaviour {
 
 	void Start () 
     {
-        int rand = (int)Random.Range(0f,3f);
+        int rand = Random.Range(0,3);
         puzzList[0] = rand;
         while (rand == puzzList[0])
         {
-            rand = (int)Random.Range(0f, 3f);
+            rand = Random.Range(0, 3);
         }
         puzzList[1] = rand;
         while (rand == puzzList[1] || rand == puzzList[0])
         {
-            rand = (int)Random.Range(0f, 3f);
+            rand = Random.Range(0, 3);
         }
         puzzList[2] = rand;
 
@@ -42,8 +42,8 @@ public class Mixjam_51 : MonoBehaviour {
             for (int i = 1; i < 4; i++)
             {
                 transform.parent.GetChild(i).gameObject.GetComponent<ObjectDrag_51>().succ();
-                GetComponentInParent<SoundInter>().playoversucc();
             }
+            GetComponentInParent<SoundInter>().playoversucc();
         }
     }
 }

@@ -7,7 +7,7 @@ public class Pipe_55 : MonoBehaviour {
 
     void Awake()
     {
-        int[] renInt = renIntList[(int)Random.Range(0F, renIntList.Length)];
+        int[] renInt = renIntList[Random.Range(0, renIntList.Length)];
         _parent = transform.parent;
 
         for (int i = 1; i < 6; i++)

@@ -115,7 +115,7 @@ public class Tobi_GameStart : MonoBehaviour
         {
             g.gameObject.SetActive(false);
         }
-        title.GetChild(0).GetChild((int)Random.Range(0f, 4f)).gameObject.SetActive(true);
+        title.GetChild(0).GetChild(Random.Range(0, 4)).gameObject.SetActive(true);
 
         Info.snd.addVoc( stringSndList[i]);
 
@@ -132,7 +132,7 @@ public class Tobi_GameStart : MonoBehaviour
         }
         tobi_Succ.gameObject.SetActive(true);
 
-        int randomTemp = (int)Random.Range(0f, 3f);
+        int randomTemp = Random.Range(0, 3);
         foreach (Transform t in tobi_Succ.GetChild(0).GetChild(1))
         {
             t.gameObject.SetActive(false);
@@ -150,7 +150,7 @@ public class Tobi_GameStart : MonoBehaviour
 		}
 		else{
             tobi.gameObject.SetActive(true);
-            SpineUtil.setAnimationIndex(tobi.GetComponent<SkeletonAnimation>(), (int)Random.Range(1f, 5f), true);
+            SpineUtil.setAnimationIndex(tobi.GetComponent<SkeletonAnimation>(), Random.Range(1, 5), true);
             Invoke("HrtSceneStart", 1.5f);
         }
     }
