@@ -73,7 +73,7 @@ public class BycTobi_18 : ObjSuper {
 
 	void delaySND() {
 		Info.snd.addEff ("tobi_d");
-		EffectCtrl.star2 (new Vector3 (bone.transform.position.x - 0.2f, bone.transform.position.y));
+		if(bone != null)EffectCtrl.star2 (new Vector3 (bone.transform.position.x - 0.2f, bone.transform.position.y));
 	}
 
 	void standby() {

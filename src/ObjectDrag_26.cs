@@ -99,7 +99,7 @@ public class ObjectDrag_26 : TouchObj
 			}
 		} else if(distance > activeGap*1.3f) {
 			if(over) {			
-				
+				StopCoroutine("floating");
 				over = false;
 			}
 		}

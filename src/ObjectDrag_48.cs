@@ -60,6 +60,7 @@ public class ObjectDrag_48 : TouchObj {
 	void OnCollisionEnter2D(Collision2D coll) {
 		activate = false;
 		if(coll.gameObject.tag == "Finish"){
+			over = true;
 			GetComponentInParent<GameInterface>().succIntAdd();
 		}else{
 			failSign.SetActive(true);
