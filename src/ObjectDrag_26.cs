@@ -119,7 +119,7 @@ public class ObjectDrag_26 : TouchObj
 			GetComponentInParent<ObjSuper> ().Succ (minTarget.gameObject);
 			GetComponentInParent<GameInterface> ().succIntAdd ();
 			GetComponentInParent<SoundInter>().playoversucc();
-			activate = true;
+			activate = false;
 
 		}
 

@@ -85,12 +85,15 @@ public class StagesITests
         Assert.Equal(1, run.Wins);
     }
 
-    // A piece dropped away from the numbers goes back; on a number it counts.
+    // A piece dropped away from the numbers goes back; on a number it counts, once: moved on to the next number it
+    // counts no more.
     [Fact]
     public void PiecesOnNumberedTargetsCount()
     {
-        HostRun run = Play(26, "drag piece_0 -2,-3;wait 0.6;show piece_0;" + HostRun.Each(0, 3, i => "drag piece_" + i + " number_" + (i + 1)) + "wait 1");
+        string pieces = HostRun.Each(0, 3, i => "drag piece_" + i + " number_" + (i + 1) + ";drag piece_" + i + " number_" + ((i + 1) % 3 + 1));
+        HostRun run = Play(26, "drag piece_0 -2,-3;wait 0.6;show piece_0;" + pieces + "wait 1");
         Assert.True(run.Has(@"\[show\] .*piece_0 \(-6\.00,2\.16\)"));
+        Assert.Equal(2, run.Steps);
         Assert.Equal(1, run.Wins);
     }
 }
