@@ -55,6 +55,7 @@ public static partial class Scenes
     static void Shoes(Transform game, int n, float top)
     {
         Counts(game, n, n);
+        Sounds(game);
         for (int i = 0; i < n; i++) Piece(game, "shoe_" + i, -5, n - 1 - 2 * i);
         Transform slots = Build.Obj("slots", game, 3, top);
         for (int i = 0; i < n; i++)
@@ -66,21 +67,23 @@ public static partial class Scenes
         for (int i = 0; i < 2; i++) Build.Obj("bubble_" + i, game).Skel(7);
     }
 
-    // Child 0 holds the two socks and the pair (Socks_03); child 7 the star particle.
+    // Child 0, half a unit right of the origin, holds the two socks and the pair (Socks_03); child 7 the star particle.
     static void Socks(Transform game)
     {
         Counts(game, 1, 1);
-        Transform socks = Build.Obj("socks", game);
+        Transform socks = Build.Obj("socks", game, 0.5f);
         Piece(socks, "sock_a", -4, -1);
         Piece(socks, "sock_b", 4, 1);
         Build.Obj("sock_pair", socks).Sprite();
         Build.Node(game, "7", "sock_star").Add<ParticleSystem>();
     }
 
-    // n bands, and their spots (each with its mark at child 0) from child first on.
+    // n bands, and their spots (each with its mark at child 0) from child first on; the stage sits half a unit
+    // right of the world origin.
     static void Bands(Transform game, int n, int first)
     {
         Counts(game, n, n);
+        game.At(0.5f, 0);
         for (int i = 0; i < n; i++) Piece(game, "band_" + i, -6, Row(n, i));
         for (int i = 0; i < n; i++)
             Build.Node(Build.Node(game, (first + i).ToString(), "band_spot_" + i).At(4, Row(n, i)), "0", "band_mark_" + i).Sprite();
@@ -102,9 +105,11 @@ public static partial class Scenes
         Build.Node(game, "9/0", "band_tobi_face").Skel(7);
     }
 
+    // The scarves' stage sits half a unit right of the origin.
     static void Scarves(Transform game)
     {
         Counts(game, 3, 1);
+        game.At(0.5f, 0);
         for (int i = 0; i < 3; i++) Piece(game, "scarf_" + i, -6, Row(3, i));
     }
 
