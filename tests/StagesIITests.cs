@@ -29,9 +29,10 @@ public class StagesIITests
     [InlineData(17, "cone", "IceCream", 3, 18)]
     public void CatchingTheFallingPartsStacksThemAndWins(int game, string dish, string part, int parts, int looks)
     {
+        Assert.True(Play(game, "wait 3;show " + dish).Has(@"\[show\] stage_" + game + "/game/" + dish + @" \(0\.50,-3\.20\)"));
+        // Pressed before the first catch, which moves the dish's collider up onto the stack.
         string follow = string.Concat(Enumerable.Repeat("move game/" + part + "(Clone);wait 0.5;", looks));
-        HostRun run = Play(game, "wait 3;show " + dish + ";press " + dish + ";" + follow + "release;wait 5");
-        Assert.Contains(run.Lines, l => l.Contains("[show] stage_" + game + "/game/" + dish + " (0.50,-3.20)"));
+        HostRun run = Play(game, "wait 2.5;press " + dish + ";" + follow + "release;wait 5");
         Assert.Equal(parts, Won(run, game).Count(l => l.Contains("eff/catch")));
     }
 
