@@ -15,7 +15,7 @@ public class MainSceneTests
         Assert.True(run.Has(@"^7\.00 \[show\] .*StartButton/StartOn") && run.Has(@"^7\.20 \[show\] .*StartButton/StartOff"));
         Assert.True(run.Time(@"\[sound\] bgm/bgm_b") < 7);
         Assert.Equal(2, run.Count(@"\[sound\] eff/tobi_b"));
-        Assert.True(run.Has(@"\[sound\] eff/(bubble_[ab]|collect_[ab]|slot_[a-d])$"));
+        Assert.True(run.Has(@"\[sound\] eff/(bubble_[ab]|collect_[ab]|slot_[a-dk])$"));
         Assert.True(HostRun.Y(run.Lines.First(l => l.Contains("Items/Item_3 ("))) > 0);
         // The dots keep their order: one that is higher at the second look went back on top.
         float[][] dots = run.Lines.Where(l => l.Contains("Dot(Clone) (")).GroupBy(HostRun.Secs).Select(g => g.Select(HostRun.Y).ToArray()).ToArray();

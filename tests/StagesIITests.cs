@@ -22,14 +22,15 @@ public class StagesIITests
         return round;
     }
 
-    // The dish (cone) comes in to its place in the stage, which sits half a unit right of the origin, and follows the
-    // finger left and right; the user keeps it under whatever falls.
+    // The dish (cone) comes in to its place in the stage, which sits half a unit right of the origin (seen after its
+    // entry and before a first catch steps it down), and follows the finger left and right; the user keeps it under
+    // whatever falls.
     [Theory]
     [InlineData(16, "dish", "Sandwich", 7, 36)]
     [InlineData(17, "cone", "IceCream", 3, 18)]
     public void CatchingTheFallingPartsStacksThemAndWins(int game, string dish, string part, int parts, int looks)
     {
-        Assert.True(Play(game, "wait 3;show " + dish).Has(@"\[show\] stage_" + game + "/game/" + dish + @" \(0\.50,-3\.20\)"));
+        Assert.True(Play(game, "wait 2.9;show " + dish).Has(@"\[show\] stage_" + game + "/game/" + dish + @" \(0\.50,-3\.20\)"));
         // Pressed before the first catch, which moves the dish's collider up onto the stack.
         string follow = string.Concat(Enumerable.Repeat("move game/" + part + "(Clone);wait 0.5;", looks));
         HostRun run = Play(game, "wait 2.5;press " + dish + ";" + follow + "release;wait 5");
