@@ -5,6 +5,8 @@ using Xunit;
 public class MainSceneTests
 {
     const string Start = "wait 7;tap StartButton;";
+    /// <summary>A round of --game N won by key A (one success step a press), up to its last press.</summary>
+    static readonly string Win = "wait 1.7;" + string.Concat(Enumerable.Repeat("key A;", 10));
 
 
     [Fact]
@@ -47,8 +49,7 @@ public class MainSceneTests
     [Fact]
     public void FiveWinsStartTheEndingAndSnackTimeThenANewSession()
     {
-        string round = "wait 1.7;" + string.Concat(Enumerable.Repeat("key A;", 10)) + "wait 4.4;";
-        HostRun run = new HostRun(Start + "wait 0.7;" + string.Concat(Enumerable.Repeat(round, 5))
+        HostRun run = new HostRun(Start + "wait 0.7;" + string.Concat(Enumerable.Repeat(Win + "wait 4.4;", 5))
             + "wait 12;drag 0,-3.1 0,0;wait 1.2;drag -3.5,-3.1 0,0;wait 1.2;drag 3.5,-3.1 0,0;wait 7", "--game 20");
         Assert.True(run.Time(@"\[sound\] eff/slot_b") > run.Time(@"\[sound\] voc/(great|awesome|cool)"));   // a win fills a heart
         float yeah = run.Time(@"\[sound\] voc/yeah_");
@@ -74,8 +75,7 @@ public class MainSceneTests
         Assert.False(run.Has(@"\[quit\]"));
 
         // Escape while the hearts of the ending fly: the ending stops, the hearts go back, and a new session is left alone.
-        string round = "wait 1.7;" + string.Concat(Enumerable.Repeat("key A;", 10));
-        run = new HostRun(Start + "wait 0.7;" + string.Concat(Enumerable.Repeat(round + "wait 4.4;", 4)) + round
+        run = new HostRun(Start + "wait 0.7;" + string.Concat(Enumerable.Repeat(Win + "wait 4.4;", 4)) + Win
             + "wait 4.1;key Escape;wait 1.5;tap StartButton;wait 8;show EndHearts;wait 4", "--game 20");
         float escape = run.Time(@"\[scene\] unload game_3");
         Assert.True(run.Time(@"\[sound\] voc/yeah_") < escape);
