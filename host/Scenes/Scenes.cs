@@ -26,7 +26,7 @@ public static partial class Scenes
 
     public static void Register()
     {
-        Stages = MainStages.Concat(StagesI).Concat(StagesII).Concat(StagesIII).Concat(StagesIV).ToList();
+        Stages = MainStages.Concat(PieceStages).Concat(CraftStages).Concat(TapStages).Concat(GestureStages).ToList();
         Engine.RegisterScene("0_Intro", 0, BuildIntro);
         Engine.RegisterScene("2_TobiLite", 1, BuildMain);
         for (int i = 0; i < Stages.Count; i++)

@@ -1,4 +1,4 @@
-// Game stages III: the tapping games (board jump, trampoline, bike jump, mosquitoes, fire/duck/pot, peanuts,
+// Tap stages: the tapping games (board jump, trampoline, bike jump, mosquitoes, fire/duck/pot, peanuts,
 // nails, Tobi jump, doll water gun, candles, balloon pump).
 using System;
 using System.Collections.Generic;
@@ -8,7 +8,7 @@ using T = GameTrigger.State2;
 
 public static partial class Scenes
 {
-    static readonly List<StageDef> StagesIII = new List<StageDef>
+    static readonly List<StageDef> TapStages = new List<StageDef>
     {
         new StageDef(14, S.blue, T.jump, BoardJump),
         new StageDef(15, S.purple, T.jump, Trampoline),

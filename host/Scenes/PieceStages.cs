@@ -1,4 +1,4 @@
-// Game stages I: shoes (1, 5), socks (3), bands (2, 4, 6, 8), scarf (7, 11), pencil (9), feeding (10),
+// Piece stages: shoes (1, 5), socks (3), bands (2, 4, 6, 8), scarf (7, 11), pencil (9), feeding (10),
 // drop-in goal (48) and numbered targets (26: no GameInterface case, its pieces carry ObjectDrag_26 from here).
 // Pieces wait on the left, targets on the right.
 using System.Collections.Generic;
@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    static readonly List<StageDef> StagesI = new List<StageDef>
+    static readonly List<StageDef> PieceStages = new List<StageDef>
     {
         new StageDef(1, GameTrigger.State.orange, GameTrigger.State2.match, game => Shoes(game, 4, 3)),
         new StageDef(5, GameTrigger.State.blue, GameTrigger.State2.match, game => Shoes(game, 5, 0)),

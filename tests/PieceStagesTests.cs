@@ -1,9 +1,9 @@
-// Game stages I played from the title page with --game N: the user drags each piece onto its target.
+// Piece stages played from the title page with --game N: the user drags each piece onto its target.
 // A won round is the session's praise voice; each fit before the last is a step sound.
 using System.Linq;
 using Xunit;
 
-public class StagesITests
+public class PieceStagesTests
 {
     static HostRun Play(int game, string commands)
     {

@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-public class StagesIVTests
+public class GestureStagesTests
 {
     const string Start = "wait 8;tap StartButton;wait 3;";
 

@@ -1,4 +1,4 @@
-// Game stages IV: tooth brushing (23), star connect (29), propellers (36 dandelion, 37 plane, 38 battery),
+// Gesture stages: tooth brushing (23), star connect (29), propellers (36 dandelion, 37 plane, 38 battery),
 // confetti string (45), and the components no script adds, each placed where its lookups fit.
 using System.Collections.Generic;
 using Line2D;
@@ -8,7 +8,7 @@ using State2 = GameTrigger.State2;
 
 public static partial class Scenes
 {
-    static readonly List<StageDef> StagesIV = new List<StageDef>
+    static readonly List<StageDef> GestureStages = new List<StageDef>
     {
         new StageDef(23, State.blue, State2.brush, BuildTeeth),
         // 29: the touch star set on the game's children 0-6, the mouse variant's set beside it (child 7);

@@ -1,10 +1,10 @@
-// Game stages II played from the host as a user would, each through to the won round (the heart fills and
+// Craft stages played from the host as a user would, each through to the won round (the heart fills and
 // the stage unloads), except colour match 2499, played for one hand.
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-public class StagesIITests
+public class CraftStagesTests
 {
     const string Start = "wait 7;tap StartButton;";
 

@@ -1,4 +1,4 @@
-// Game stages II: catching (16, 17), decorating (32, 33), manicure (24, 2499), jam slots (51), gears (54),
+// Craft stages: catching (16, 17), decorating (32, 33), manicure (24, 2499), jam slots (51), gears (54),
 // pipes (55) and the monsters to feed (56).
 using System.Collections.Generic;
 using UnityEngine;
@@ -7,7 +7,7 @@ using T = GameTrigger.State2;
 
 public static partial class Scenes
 {
-    static readonly List<StageDef> StagesII = new List<StageDef>
+    static readonly List<StageDef> CraftStages = new List<StageDef>
     {
         new StageDef(16, S.orange, T.catch_, game => Catcher(game, "dish", 7, 7)),
         new StageDef(17, S.pink, T.catch_, game => Catcher(game, "cone", 6, 3)),

@@ -1,9 +1,9 @@
-// Game stages III played from the title page with --game N: the user taps at the right moments.
+// Tap stages played from the title page with --game N: the user taps at the right moments.
 // A won round is the session's praise voice; a step before the last is a step sound.
 using System.Linq;
 using Xunit;
 
-public class StagesIIITests
+public class TapStagesTests
 {
     static HostRun Play(int game, string commands)
     {
