@@ -33,20 +33,20 @@ public class CrackObject_39 : MonoBehaviour
     }
     void mosAniPlay()
     {
-        int brokenStep = transform.GetSiblingIndex() / 5;
-        SpineUtil.setAnimationIndex(GetComponentInChildren<SkeletonAnimation>(), brokenStep, true);
+        int aniIndex = transform.GetSiblingIndex() / 5;
+        SpineUtil.setAnimationIndex(GetComponentInChildren<SkeletonAnimation>(), aniIndex, true);
     }
     float[] nailPositionY = new float[4] { 0, -0.83f, -1.65f, -3f };
-    float deafultY = 999f;
+    float defaultY = 999f;
     public void nailSetup()
     {
-        deafultY = transform.position.y;
+        defaultY = transform.position.y;
         brokenStep = Random.Range(0, 3);
         nailPosition();
     }
     void nailPosition()
     {
-        PositionUtil.setPosition(transform, 9999, deafultY + nailPositionY[brokenStep]);
+        PositionUtil.setPosition(transform, 9999, defaultY + nailPositionY[brokenStep]);
     }
     public void touch()
     {
@@ -85,7 +85,7 @@ public class CrackObject_39 : MonoBehaviour
             trans.gameObject.SetActive(false);
         }
         this.transform.GetChild(brokenStep).gameObject.SetActive(true);
-        if (deafultY != 999)
+        if (defaultY != 999)
         {
             nailPosition();
         }
