@@ -3,9 +3,9 @@ using Spine.Unity;
 using DG.Tweening;
 
 public class BycTobi_18 : ObjSuper {
-	private bool isJumpping;
+	private bool isJumping;
 	private RunnuingBG_18 runningBG;
-	private float defulatY;
+	private float defaultY;
 	private SkeletonAnimation ani;
 	private SkeletonAnimation faileff;
 	public SkeletonAnimation bone;
@@ -19,20 +19,20 @@ public class BycTobi_18 : ObjSuper {
 		ani = transform.GetChild(1).GetComponentInChildren<SkeletonAnimation>();
 		faileff = transform.GetChild (0).GetComponent<SkeletonAnimation> ();
 		runningBG = transform.parent.GetComponentInChildren<RunnuingBG_18> ();
-		defulatY = transform.position.y;
+		defaultY = transform.position.y;
 	}
 	
 	public void OnDown(){
-		if(!isJumpping){
+		if(!isJumping){
 			Info.snd.addEff ("bounce");
 			SpineUtil.setAnimationIndex (ani, 2, false);
-			isJumpping = true;
+			isJumping = true;
 			transform.DOKill();
 			transform.DORotate( new Vector3(0,0,10),0.3f).SetEase(Ease.InBack);
 			transform.DORotate (new Vector3(0,0,-6),0.45f).SetDelay(0.5f);
 			transform.DORotate (new Vector3(0,0,0),0.45f).SetEase(Ease.OutBack).SetDelay(0.95f);
 			transform.DOMoveY (JumpLimit, 0.45f).SetEase (Ease.OutCirc);
-			transform.DOMoveY (defulatY, 0.45f).SetDelay (0.5f).SetEase (Ease.InCirc);
+			transform.DOMoveY (defaultY, 0.45f).SetDelay (0.5f).SetEase (Ease.InCirc);
 			if(!isFin)Invoke ("standby", 0.85f);
 		}
 	}
@@ -42,7 +42,7 @@ public class BycTobi_18 : ObjSuper {
 		Info.snd.addEff ("tobi_a");
 		ani.state.TimeScale = 0;
 		CancelInvoke ();
-		isJumpping = true;
+		isJumping = true;
 		transform.DOKill();
 		runningBG.PauseRun ();
 		faileff.gameObject.SetActive (true);
@@ -53,10 +53,10 @@ public class BycTobi_18 : ObjSuper {
 	void reStart() {
 		ani.state.TimeScale = 1;
 		SpineUtil.setAnimationIndex (ani, 0, true);
-		isJumpping = false;
+		isJumping = false;
 		runningBG.PlayRun ();
 		SpineUtil.setAnimationIndex (faileff, 0, false);
-		PositionUtil.setPosition (transform,9999f,defulatY,9999,true);
+		PositionUtil.setPosition (transform,9999f,defaultY,9999,true);
 		transform.DOKill();
 		transform.DORotate( new Vector3(0,0,0),0f);
 
@@ -77,14 +77,14 @@ public class BycTobi_18 : ObjSuper {
 	}
 
 	void standby() {
-		isJumpping = false;
+		isJumping = false;
 		SpineUtil.setAnimationIndex (ani, 0, true);
 	}
 
 	public void jumpSucc(){
 		if (gamestep == 2) {
 			isFin = true;
-			isJumpping = true;
+			isJumping = true;
 			transform.parent.GetChild (1).GetChild (7).GetChild (0).GetComponent<Obstacle> ().remove ();
 			transform.parent.GetChild (1).GetChild (7).GetChild (1).GetComponent<Obstacle> ().finish ();
 			transform.parent.GetChild (2).DOScale (0, 0.4f).SetDelay (0.6f).SetEase (Ease.InBack);
