@@ -10,8 +10,7 @@ public static class ArrUtil
     /// </summary>
     public static T[] Shuffle<T>(T[] array)
     {
-        int p = array.Length;
-        for (int n = p - 1; n > 0; n--)
+        for (int n = array.Length - 1; n > 0; n--)
         {
             // Int Range excludes its upper bound, so r runs from 0 to n.
             int r = UnityEngine.Random.Range(0, n + 1);
@@ -36,7 +35,7 @@ public static class ArrUtil
     /// </summary>
     public static T[] remove<T>(this T[] list, T removeElement)
     {
-        T[] element = new T[list.Length - 1];
+        T[] newList = new T[list.Length - 1];
 
         int index1 = 0;
         int index2 = 0;
@@ -46,11 +45,11 @@ public static class ArrUtil
         {
             if (index1 != removeIndex)
             {
-                element[index2] = list[index1];
+                newList[index2] = list[index1];
                 index2++;
             }
         }
-        list = element;
+        list = newList;
         return list;
 
 
@@ -62,7 +61,7 @@ public static class ArrUtil
     /// </summary>
     public static GameObject[] removeElement(GameObject[] list, GameObject removeElement)
     {
-        GameObject[] element = new GameObject[list.Length - 1];
+        GameObject[] newList = new GameObject[list.Length - 1];
 
         int index1 = 0;
         int index2 = 0;
@@ -72,18 +71,18 @@ public static class ArrUtil
         {
             if (index1 != removeIndex)
             {
-                element[index2] = list[index1];
+                newList[index2] = list[index1];
                 index2++;
             }
         }
 
-        return element;
+        return newList;
 
 
     }
     public static Transform[] removeElementTransform(Transform[] list, Transform removeElement)
     {
-        Transform[] element = new Transform[list.Length-1];
+        Transform[] newList = new Transform[list.Length-1];
 
         int index1 = 0;
         int index2 = 0;
@@ -93,12 +92,12 @@ public static class ArrUtil
         {
             if (index1 != removeIndex)
             {
-                element[index2] = list[index1];
+                newList[index2] = list[index1];
                 index2++;
             }
         }
 
-        return element;
+        return newList;
 
 
     }
