@@ -87,10 +87,10 @@ public class Band_06 : ObjSuper {
 
 		if (isSour && gameint.currentSuccInt == gameint.SuccIndex){
 			for(int i=0; i<6; i++){
-				float t = Random.Range(0f,0.5f);
-				transform.parent.GetChild(i).GetComponent<SpriteRenderer>().material.DOColor (new Color(5,5,5), 0).SetDelay(t);
+				float delay = Random.Range(0f,0.5f);
+				transform.parent.GetChild(i).GetComponent<SpriteRenderer>().material.DOColor (new Color(5,5,5), 0).SetDelay(delay);
 				transform.parent.GetChild(i).GetComponent<SpriteRenderer>().
-					material.DOColor (new Color(1,1,1), 0.2f).SetDelay(t).OnStart(new TweenCallback(effSnd));
+					material.DOColor (new Color(1,1,1), 0.2f).SetDelay(delay).OnStart(new TweenCallback(effSnd));
 			}
 			if(isRobot){
 				Invoke ("effSnd2", 0.5f);

@@ -41,10 +41,10 @@ public class Doll : MonoBehaviour
             active = false;
             isCenter = false;
             CancelInvoke();
-            foreach (Transform pieace in dust)
+            foreach (Transform piece in dust)
             {
-                pieace.DOScale(1.2f, 0.5f);
-                pieace.GetComponent<SpriteRenderer>().material.DOFade(0f, 0.9f);
+                piece.DOScale(1.2f, 0.5f);
+                piece.GetComponent<SpriteRenderer>().material.DOFade(0f, 0.9f);
             }
             Invoke("dollSucc", 1.7f);
             InvokeRepeating("boodle", 0.5f, 0.015f);
