@@ -9,7 +9,7 @@ public class DotPattern : MonoBehaviour
     {
         for(int i = 0; i < 88; i++)
         {
-            Transform obj = (Transform)Instantiate(dots, Vector3.zero, Quaternion.identity);
+            Transform obj = Instantiate(dots, Vector3.zero, Quaternion.identity);
             obj.parent = transform;
             PositionUtil.setPosition(obj, (i % 11 * 1.7f) - 8.5f + UnityEngine.Random.Range(-0.6f,0.6f), i / 11 * 1.7f + UnityEngine.Random.Range(-0.6f, 0.6f), -0.6f);
         }

@@ -123,7 +123,7 @@ public class EndingSceneMain : MonoBehaviour {
         {
             EndingTextBox.DOScale(1.5f, 0.5f).SetEase(Ease.OutElastic);
             EndingTextBox.GetComponent<SpriteRenderer>().material.DOColor(df, 0.4f).OnComplete(snackTimeSound);
-            EndingTextBox.DOLocalMoveY(-5.57f, 1f).SetDelay(1.5f).SetEase(Ease.InOutBack);
+            EndingTextBox.DOLocalMoveY(endingBoxend.y, 1f).SetDelay(1.5f).SetEase(Ease.InOutBack);
             SoundCtrlPre.complete_snd_play(0, 0);
             Invoke("nextStart", 1.8f);
             Invoke("nextStart1", 2f);
