@@ -45,8 +45,8 @@ public class ObjectDrag_06 : TouchObj
 		rotationGap = Mathf.Abs((defaultRotation.z - targetObject.transform.eulerAngles.z) % 360);
 		
 		transform.localPosition = defaultPosition*Random.Range(1.2f,1.5f);
-		float a = Random.Range(0f, 0.5f);
-		transform.DOLocalMove(defaultPosition, 0.4f).SetDelay(a).SetEase(Ease.OutBack).OnStart(onStart);
+		float startGap = Random.Range(0f, 0.5f);
+		transform.DOLocalMove(defaultPosition, 0.4f).SetDelay(startGap).SetEase(Ease.OutBack).OnStart(onStart);
 
 		this.gameObject.SetActive(false);
 		targetObject.SetActive(false);
@@ -94,8 +94,8 @@ public class ObjectDrag_06 : TouchObj
                 activate = false;
 				transform.DOKill();
 				transform.eulerAngles = new Vector3(targetObject.transform.localEulerAngles.x,targetObject.transform.localEulerAngles.y, targetObject.transform.parent.eulerAngles.z + addLocalRotationZ);
-				Vector3 adddd = new Vector3(targetObject.transform.parent.position.x,targetObject.transform.parent.position.y + addY,targetObject.transform.parent.position.z);
-				transform.DOMove(adddd,0.1f);
+				Vector3 targetPosition = new Vector3(targetObject.transform.parent.position.x,targetObject.transform.parent.position.y + addY,targetObject.transform.parent.position.z);
+				transform.DOMove(targetPosition,0.1f);
 				transform.DOScale(dScale*addScale,0.1f).SetEase(Ease.InBack).SetDelay(0.05f);
 				if(bandTarget == null)
 				{
