@@ -114,7 +114,7 @@ public class GameInterface : MonoBehaviour
         matchObjectList = new Transform[ObjectNum];
 
         // A random piece index. Games 7, 9 and 11 flag the piece at this index as the target.
-        int taget = Random.Range(0, ObjectNum);
+        int target = Random.Range(0, ObjectNum);
 
         if (gameIndex == 9)
         {
@@ -190,7 +190,7 @@ public class GameInterface : MonoBehaviour
                     break;
                 case 7:
                     c.AddComponent<Scarf_07>();
-                    c.GetComponent<Scarf_07>().setTarget(j == taget);
+                    c.GetComponent<Scarf_07>().setTarget(j == target);
 
                     break;
                 case 8:
@@ -205,7 +205,7 @@ public class GameInterface : MonoBehaviour
                     break;
                 case 9:
                     c.AddComponent<Pencil_09>();
-                    c.GetComponent<Pencil_09>().pencilsetTarget(j == taget);
+                    c.GetComponent<Pencil_09>().pencilsetTarget(j == target);
                     // Stores the parent of each pencil's drag target so PencilNext can show and
                     // hide it.
                     TargetListForSingle[j] = c.GetComponent<Pencil_09>().objDrag.targetObject.transform.parent.gameObject;
@@ -217,7 +217,7 @@ public class GameInterface : MonoBehaviour
                     break;
                 case 11:
                     c.AddComponent<Scarf_07>();
-                    c.GetComponent<Scarf_07>().defaulTarget(j == taget);
+                    c.GetComponent<Scarf_07>().defaulTarget(j == target);
                     break;
                 case 13:
                     c.AddComponent<Walking_13>();

@@ -53,10 +53,10 @@ public class LinkPageIcon : MonoBehaviour
         CancelInvoke();
     }
    
-    public void loaded(GameObject taget)
+    public void loaded(GameObject target)
     { 
         loadCnt++;
-        taget.GetComponent<Renderer>().sortingLayerName = "Link";
+        target.GetComponent<Renderer>().sortingLayerName = "Link";
         GetComponent<BoxCollider>().enabled = true;
         // Rotation starts only when every icon has loaded. An empty list never gets here, so
         // rollLimit is never 0 in the modulo.

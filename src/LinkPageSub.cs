@@ -137,17 +137,17 @@ public class LinkPageSub : MonoBehaviour {
 	}
 
 	int loadCnt = 0;
-	public void loaded(GameObject taget){
+	public void loaded(GameObject target){
 		loadCnt ++;
 
-		taget.GetComponent<Renderer>().sortingLayerName = "LinkPopup";
+		target.GetComponent<Renderer>().sortingLayerName = "LinkPopup";
 
-		ScaleUtil.setScale(taget.transform, 0.867f, 0.867f, 0.867f);
+		ScaleUtil.setScale(target.transform, 0.867f, 0.867f, 0.867f);
 
 		// Children are added in list order, so the sibling index is the list index. Entry i sits
 		// at -(i+1)*height - i*0.15; with height 2 and i=2 that is -6.3.
-		int index = taget.transform.GetSiblingIndex();
-		PositionUtil.setPosition(taget.transform, 9999, -(index+1)*subList[index].GetComponent<Renderer>().bounds.size.y - index*0.15f, 9999);
+		int index = target.transform.GetSiblingIndex();
+		PositionUtil.setPosition(target.transform, 9999, -(index+1)*subList[index].GetComponent<Renderer>().bounds.size.y - index*0.15f, 9999);
 
 		subList[index].AddComponent<LinkPageSubIcon>();
 		subList[index].GetComponent<LinkPageSubIcon>().keyImg = list[index].popupkeyImg;
