@@ -19,7 +19,6 @@ public class GUI_BGcolor : MonoBehaviour {
 	}
 	
 	internal void setBG(string bgString){
-		int rand = System.Array.IndexOf(bgList, bgString);
-		chgCol (rand);
+		chgCol (System.Array.IndexOf(bgList, bgString));
 	}
 }
