@@ -5,15 +5,15 @@ public class ListUtil {
 	/// <summary>
 	/// Fisher–Yates shuffle in place; it returns the same list instance.
 	/// </summary>
-	public static List<T> Shuffle<T>(List<T> array){
-		int n = array.Count;
+	public static List<T> Shuffle<T>(List<T> list){
+		int n = list.Count;
 		for (int i = n - 1; i > 0; i--) 
 		{
 			int rnd = UnityEngine.Random.Range(0,i + 1);
-			var temp = array[i];
-			array[i] = array[rnd];
-			array[rnd] = temp;
+			var temp = list[i];
+			list[i] = list[rnd];
+			list[rnd] = temp;
 		}
-		return array;
+		return list;
 	}
 }
