@@ -38,8 +38,8 @@ public class ObjectDrag_07 : TouchObj
 	void Start()
 	{
 		transform.localPosition = defaultPosition*Random.Range(1.2f,1.5f);
-		float a = Random.Range(0f, 0.5f);
-		transform.DOLocalMove(defaultPosition, 0.4f).SetDelay(a).SetEase(Ease.OutBack).OnStart(onStart);
+		float delay = Random.Range(0f, 0.5f);
+		transform.DOLocalMove(defaultPosition, 0.4f).SetDelay(delay).SetEase(Ease.OutBack).OnStart(onStart);
 
 		this.gameObject.SetActive(false);
         
@@ -85,13 +85,13 @@ public class ObjectDrag_07 : TouchObj
 				transform.DOKill();
 				if(targetObject != null && GetComponent<Scarf_07>().is11)
 				{
-					Vector3 adddd = new Vector3(targetObject.localPosition.x,targetObject.localPosition.y);
-					transform.DOLocalMove(adddd,0.15f).SetEase(Ease.OutBack);
+					Vector3 targetPos = new Vector3(targetObject.localPosition.x,targetObject.localPosition.y);
+					transform.DOLocalMove(targetPos,0.15f).SetEase(Ease.OutBack);
 				}
 				else if(targetObject != null && GetComponent<Scarf_07>().is11 == false)
 				{
-					Vector3 adddd = new Vector3(targetObject.position.x,targetObject.position.y,targetObject.position.z);
-					transform.DOMove(adddd,0.15f).SetEase(Ease.OutBack);
+					Vector3 targetPos = new Vector3(targetObject.position.x,targetObject.position.y,targetObject.position.z);
+					transform.DOMove(targetPos,0.15f).SetEase(Ease.OutBack);
 				}
 
 
