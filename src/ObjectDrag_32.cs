@@ -40,8 +40,8 @@ public class ObjectDrag_32 : TouchObj
 
 	void Start() {
 		transform.localPosition = defaultPosition * Random.Range(1.2f, 1.5f);
-		float gap = Random.Range(0f, 0.5f);
-		transform.DOLocalMove(defaultPosition,0.4f,false).SetEase(Ease.OutBack).SetDelay(gap).OnStart(onStart);
+		float delay = Random.Range(0f, 0.5f);
+		transform.DOLocalMove(defaultPosition,0.4f,false).SetEase(Ease.OutBack).SetDelay(delay).OnStart(onStart);
 		gameObject.SetActive (false);
 		transform.parent.GetComponent<DecoTemp> ().pointOut ();
 	}
@@ -70,7 +70,7 @@ public class ObjectDrag_32 : TouchObj
 			transform.parent.GetComponent<DecoTemp>().pointOutMinTarget(minTarget);
 		}
 		foreach(Transform target in transform.parent.GetComponent<DecoTemp>().targetObjects) {
-			tempDis = Distance.Between2DPosition (target, ((Component)this).transform);
+			tempDis = Distance.Between2DPosition (target, transform);
 			
 			if(distance > tempDis) {
 				distance = tempDis;
@@ -100,8 +100,8 @@ public class ObjectDrag_32 : TouchObj
 		} else {
 			GetComponentInParent<SoundInter>().playoversucc();
 			transform.DOKill();
-			Vector3 defPosi = new Vector3(minTarget.position.x, minTarget.position.y + addY, minTarget.position.z);
-			transform.DOMove(defPosi, 0.1f, false);
+			Vector3 targetPosi = new Vector3(minTarget.position.x, minTarget.position.y + addY, minTarget.position.z);
+			transform.DOMove(targetPosi, 0.1f, false);
 			transform.DOScale (dScale * addScale, 0.1f).SetDelay(0.05f).SetEase(Ease.InBack).OnComplete(resetPosi);
 			transform.parent.GetComponent<DecoTemp>().decoSeleted(tempIndex, minTarget);
 			Invoke("matchEnd", 0.1f);

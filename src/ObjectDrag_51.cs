@@ -171,9 +171,9 @@ public class ObjectDrag_51 : MonoBehaviour {
 	}
 	public virtual void succ(){
 		activate = false;
-		float et = 0.2f+UnityEngine.Random.Range(-0.3f,0.3f);
+		float delay = 0.2f+UnityEngine.Random.Range(-0.3f,0.3f);
 
-		list[1].GetComponent<SpriteRenderer>().material.DOColor(new Color(5F, 5F, 5F, 1F),0).SetDelay(et);
-		list[1].GetComponent<SpriteRenderer>().material.DOColor(new Color(1F, 1F, 1F, 1F),0.3f).SetDelay(et);
+		list[1].GetComponent<SpriteRenderer>().material.DOColor(new Color(5F, 5F, 5F, 1F),0).SetDelay(delay);
+		list[1].GetComponent<SpriteRenderer>().material.DOColor(new Color(1F, 1F, 1F, 1F),0.3f).SetDelay(delay);
 	}
 }
