@@ -31,8 +31,7 @@ public class ObjectDrag_10 : TouchObj
 		rend = GetComponent<Renderer>();
 		defaultLayer = rend.sortingLayerName;
 		defaultLayerInt = rend.sortingOrder;
-		int nt = transform.GetSiblingIndex();
-		tempIndex = nt % 2;
+		tempIndex = transform.GetSiblingIndex() % 2;
 		targetObject = transform.parent.GetChild(6);
 		
 		ani = transform.parent.GetComponentInChildren<SkeletonAnimation>();

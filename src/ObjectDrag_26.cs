@@ -85,7 +85,7 @@ public class ObjectDrag_26 : TouchObj
 		distance = 10f;
 		float tempDis = 0f;
 		foreach(Transform target in targets) {
-			tempDis = Distance.Between2DPosition (target, ((Component)this).transform);
+			tempDis = Distance.Between2DPosition (target, transform);
 			
 			if(distance > tempDis) {
 				distance = tempDis;

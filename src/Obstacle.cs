@@ -49,7 +49,7 @@ public class Obstacle : MonoBehaviour
                     {
                         Vector3 setPos = transform.parent.GetChild(1).position;
                         setPos.x = transform.parent.GetChild(1).position.x + 12 + UnityEngine.Random.Range(-5f, 1f);
-                        Transform newob = (Transform)Instantiate(transform, setPos, Quaternion.identity);
+                        Transform newob = Instantiate(transform, setPos, Quaternion.identity);
                         newob.parent = transform.parent;
                         PositionUtil.setPosition(newob, 9999f, transform.localPosition.y);
                         isPlay = false;
