@@ -45,7 +45,7 @@ public class ObjectDrag_45 : TouchObj {
 
 	Transform corn;
 	Transform strings;
-	Transform tit;
+	Transform confetti;
 
 	void chkDistance(){
 		distance = Distance.Between2DLocalPosition(targetObject,targetEnd);
@@ -53,13 +53,13 @@ public class ObjectDrag_45 : TouchObj {
 		if(distance>activeGap){
 			switch(UnityEngine.Random.Range(0,3)){
 			case 0:
-				tit = (Transform)Instantiate(Info.confetti0, Vector3.zero,Quaternion.identity);
+				confetti = (Transform)Instantiate(Info.confetti0, Vector3.zero,Quaternion.identity);
 				break;
 			case 1:
-				tit = (Transform)Instantiate(Info.confetti1, Vector3.zero,Quaternion.identity);
+				confetti = (Transform)Instantiate(Info.confetti1, Vector3.zero,Quaternion.identity);
 				break;
 			case 2:
-				tit = (Transform)Instantiate(Info.confetti2, Vector3.zero,Quaternion.identity);
+				confetti = (Transform)Instantiate(Info.confetti2, Vector3.zero,Quaternion.identity);
 				break;
 			}
 			if (RandomUtil.percent (50)) {
@@ -67,18 +67,18 @@ public class ObjectDrag_45 : TouchObj {
 			} else {
 				Info.snd.addEff ("popping_b");
 			}
-			tit.parent = transform.parent.parent.GetChild(1);
-			PositionUtil.setPosition(tit,0,0,9999,true);
-			tit.localEulerAngles = Vector3.zero;
-			ScaleUtil.setScale(tit,1,1,9999);
+			confetti.parent = transform.parent.parent.GetChild(1);
+			PositionUtil.setPosition(confetti,0,0,9999,true);
+			confetti.localEulerAngles = Vector3.zero;
+			ScaleUtil.setScale(confetti,1,1,9999);
 
 
 			activate = false;
 			targetObject.GetComponent<Rigidbody2D>().isKinematic = false;
 			targetEnd.GetComponent<Rigidbody2D>().mass = 0.0001f;
 			transform.parent.GetChild(1).GetComponent<HingeJoint2D>().enabled = false;
-			foreach(Rigidbody2D t in ropes){
-				t.gravityScale = 2;
+			foreach(Rigidbody2D rope in ropes){
+				rope.gravityScale = 2;
 			}
 
 			transform.parent.GetChild(1).GetComponent<Rigidbody2D>().gravityScale = 10;
