@@ -96,7 +96,7 @@ public class ObjectDrag_55 : ObjectDragInter
 	{
 
 		distance = Distance.Between2DLocalPosition (targetObject, transform); // 2d sprite
-		if (distance < activeGap)// if targer < target distance.
+		if (distance < activeGap)// within activeGap of the target.
 		{
 			if (!over) // 최초 1회 방문시 실행.
 			{
@@ -108,7 +108,7 @@ public class ObjectDrag_55 : ObjectDragInter
 
 			}
 		}
-		else //if the target!== target distance.
+		else //not within activeGap of the target.
 		{
 
 			if (over) {

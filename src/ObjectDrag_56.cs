@@ -117,7 +117,7 @@ public class ObjectDrag_56 : TouchObj
 
 		distance = Distance.Between2DPosition (targetObject, transform);
 
-		if (distance < activeGap)// if targer < target distance.
+		if (distance < activeGap)// within activeGap of the target.
 		{
 			if (!over) {// 최초 1회 방문시 실행.
 
@@ -128,7 +128,7 @@ public class ObjectDrag_56 : TouchObj
 				eyes.smile ();
 			}
 		}
-		else if(distance > activeGap* 1.3f) //if the target!== target distance.
+		else if(distance > activeGap* 1.3f) //beyond 1.3 times activeGap from the target.
 		{	
 			if (over) {
 				over = false;
