@@ -10,8 +10,8 @@ public class Snowman_Main : MonoBehaviour {
     void Start () {
         selectObject = transform.GetChild(0);
         objList = new ObjectDrag_33[selectObject.childCount];
-        foreach( Transform A in selectObject){
-            A.gameObject.AddComponent<ObjectDrag_33>();
+        foreach( Transform child in selectObject){
+            child.gameObject.AddComponent<ObjectDrag_33>();
         }
     }
   

@@ -7,8 +7,7 @@ public class Socks_03 : ObjSuper {
 
     void Start () {
         for(int i=0;i<SockList.Length;i++){
-            GameObject A = transform.GetChild(i).gameObject;
-            SockList[i] = A.AddComponent<ObjectDrag>();
+            SockList[i] = transform.GetChild(i).gameObject.AddComponent<ObjectDrag>();
         }
 
         compSock = transform.GetChild(2);
@@ -32,9 +31,9 @@ public class Socks_03 : ObjSuper {
 
         GetComponentInParent<GameInterface>().succIntAdd();
 
-        Transform STAR = transform.parent.GetChild(7);
-        PositionUtil.setPosition(STAR, compSock.position.x, compSock.position.y);
-        STAR.GetComponent<ParticleSystem>().Play();
+        Transform star = transform.parent.GetChild(7);
+        PositionUtil.setPosition(star, compSock.position.x, compSock.position.y);
+        star.GetComponent<ParticleSystem>().Play();
     }
     void succTitleOpen(){
     }

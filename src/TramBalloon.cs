@@ -8,10 +8,10 @@ public class TramBalloon : MonoBehaviour {
     string[] collist2 = {"_emerald","_green","_orange","_purple","_red","_sky","_violet"};
 
     void Start () {
-	        foreach(SkeletonAnimation A in GetComponentsInChildren<SkeletonAnimation>()){
+	        foreach(SkeletonAnimation balloon in GetComponentsInChildren<SkeletonAnimation>()){
 
                     for(int n=0;n<4;n++){
-                           A.skeleton.SetAttachment(collist0[n],collist1[n]+collist2[A.transform.GetSiblingIndex()]);
+                           balloon.skeleton.SetAttachment(collist0[n],collist1[n]+collist2[balloon.transform.GetSiblingIndex()]);
             }
         }
 	}

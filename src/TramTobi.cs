@@ -68,8 +68,8 @@ public class TramTobi : MonoBehaviour {
         starContainer.GetComponentInChildren<ParticleSystem>().Stop();
         rig = gameObject.AddComponent<Rigidbody>();
         rig.freezeRotation =true;
-        foreach(Transform A in transform){
-            A.gameObject.SetActive(false);
+        foreach(Transform child in transform){
+            child.gameObject.SetActive(false);
         }
         transform.GetChild(3).gameObject.SetActive(true);
 
@@ -77,8 +77,8 @@ public class TramTobi : MonoBehaviour {
     }
     void jumpStart(){
         Info.snd.addoneEff("bounce");
-        foreach(Transform A in transform){
-            A.gameObject.SetActive(false);
+        foreach(Transform child in transform){
+            child.gameObject.SetActive(false);
         }
         if(posi<30){
 
