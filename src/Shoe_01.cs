@@ -49,11 +49,11 @@ public class Shoe_01 : ObjSuper
 
     private void matchEnd()
     {
-        float vall = -transform.parent.localPosition.y + limitY;
-        if (vall < limitY2)
+        float targetY = -transform.parent.localPosition.y + limitY;
+        if (targetY < limitY2)
         {
             transform.parent.parent.DOKill();
-            transform.parent.parent.DOMoveY(vall, 0.7f).SetEase(Ease.OutBack);
+            transform.parent.parent.DOMoveY(targetY, 0.7f).SetEase(Ease.OutBack);
         }
     }
 

@@ -3,7 +3,7 @@ using DG.Tweening;
 
 public class TobiJump_14 : ObjSuper {
 
-    float addX;
+    float targetX;
     Board[] boardList;
 
     float dX = -3.5f;
@@ -30,7 +30,7 @@ public class TobiJump_14 : ObjSuper {
     void reset(){
         transform.parent = _parent;
         gamestep = 0;
-        addX = dX;
+        targetX = dX;
         transform.DOKill(false);
         PositionUtil.setPosition(transform,dX);
         butt.ready();
@@ -46,13 +46,13 @@ public class TobiJump_14 : ObjSuper {
         reset();
     }
 
-    float addY;
+    float targetY;
 
     void OnTriggerEnter2D( Collider2D coll ){
         if(coll.tag != "jumpcoll"){
             SoundCtrlPre.jumpFail();
-            foreach(Board BOARD in boardList){
-                BOARD.pause();
+            foreach(Board board in boardList){
+                board.pause();
             }
             CancelInvoke();
 
@@ -92,14 +92,14 @@ public class TobiJump_14 : ObjSuper {
         SpineUtil.setAnimationIndex(tobiAni,0,true);
         transform.parent = _parent;
 
-        addX = transform.position.x + 2.8f;
-        addY = transform.localPosition.y + 1.3f;
+        targetX = transform.position.x + 2.8f;
+        targetY = transform.localPosition.y + 1.3f;
 
-        transform.DOMoveX(addX,0.79f).OnComplete(CollchkStart);
-        transform.DOMoveY(addY,0.4f).SetEase(Ease.OutCirc).OnComplete(down);
+        transform.DOMoveX(targetX,0.79f).OnComplete(CollchkStart);
+        transform.DOMoveY(targetY,0.4f).SetEase(Ease.OutCirc).OnComplete(down);
     }
     void down(){ 
-        transform.DOMoveY(addY-1.3f,0.4f).SetEase(Ease.OutCirc);
+        transform.DOMoveY(targetY-1.3f,0.4f).SetEase(Ease.OutCirc);
     }
 
     void ready(){
