@@ -8,8 +8,7 @@ public static class SpineUtil {
 	/// 100 animations.
 	/// </summary>
 	public static string getName(SkeletonAnimation ani, int index=99){
-		string _name = ani.skeleton.data.Animations.Items[index].name;
-		return _name;
+		return ani.skeleton.data.Animations.Items[index].name;
 	}
 
 	public static void setAnimationIndex(this SkeletonAnimation ani, int index, bool loop = true){

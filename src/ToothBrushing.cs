@@ -62,9 +62,9 @@ public class ToothBrushing : MonoBehaviour
     {
         if (!isbubb)
         {
-            Transform tmp = (Transform)Instantiate(bubbprefeb, Brush.position, Quaternion.identity);
-            tmp.parent = transform.parent;
-            tmp.transform.Rotate(new Vector3(0f, 180f));
+            Transform bubble = Instantiate(bubbprefeb, Brush.position, Quaternion.identity);
+            bubble.parent = transform.parent;
+            bubble.transform.Rotate(new Vector3(0f, 180f));
             isbubb = true;
             Invoke("reBubb", 0.25f);
         }
