@@ -33,8 +33,8 @@ public class SoundCtrlPre : MonoBehaviour {
 	public static void complete_tobi_play() {
 		Info.snd.addEff (succTobilist[Random.Range(0,3)]);
 	}
-	public static void complete_snd_play(int int1,int int2) {
-		Info.snd.addEff (succSndlist[Random.Range(int1,int2)]);
+	public static void complete_snd_play(int min,int max) {
+		Info.snd.addEff (succSndlist[Random.Range(min,max)]);
 	}
 	public static void complete_voc_play(int index) {
 		Info.snd.addVoc (succVoclist[index]);
@@ -44,8 +44,8 @@ public class SoundCtrlPre : MonoBehaviour {
 		Info.snd.addEff (tobiSnd[Random.Range(0,1)]);
 	}
 
-	public static void slot_play(int int1, int int2) {
-		Info.snd.addEff (steplist[Random.Range(int1,int2)]);
+	public static void slot_play(int min, int max) {
+		Info.snd.addEff (steplist[Random.Range(min,max)]);
 	}
 
 	public static void jumpFail() {

@@ -11,7 +11,7 @@ public class Tobi_GameStart : MonoBehaviour
     Transform title;
     Transform black;
     public TimeProg TimeProgress;
-    float titledefultY;
+    float titleDefaultY;
 
     public bool autostart;
 
@@ -47,7 +47,7 @@ public class Tobi_GameStart : MonoBehaviour
         tobi_Succ = transform.GetChild(3);
         tobi = transform.GetChild(4);
         black = transform.GetChild(5);
-        titledefultY = title.localPosition.y;
+        titleDefaultY = title.localPosition.y;
 
         title.gameObject.SetActive(false);
         tobi_Fail.gameObject.SetActive(false);
@@ -75,8 +75,8 @@ public class Tobi_GameStart : MonoBehaviour
 
         title.gameObject.SetActive(true);
         PositionUtil.addPosition(title, 9999, -1f, 9999, true);
-        title.DOMoveY(titledefultY, 0.8f).SetEase(Ease.OutBack);
-        title.DOMoveY(titledefultY - 1f, 0.3f).SetDelay(1f).SetEase(Ease.InBack).OnComplete(GameStart);
+        title.DOMoveY(titleDefaultY, 0.8f).SetEase(Ease.OutBack);
+        title.DOMoveY(titleDefaultY - 1f, 0.3f).SetDelay(1f).SetEase(Ease.InBack).OnComplete(GameStart);
         title.DORotate(new Vector3(-30, 0), 0);
         title.DORotate(new Vector3(0, 0), 0.6f).SetEase(Ease.OutBack);
 
@@ -132,13 +132,13 @@ public class Tobi_GameStart : MonoBehaviour
         }
         tobi_Succ.gameObject.SetActive(true);
 
-        int randomTemp = Random.Range(0, 3);
+        int commentIndex = Random.Range(0, 3);
         foreach (Transform t in tobi_Succ.GetChild(0).GetChild(1))
         {
             t.gameObject.SetActive(false);
         }
-        tobi_Succ.GetChild(0).GetChild(1).GetChild(randomTemp).gameObject.SetActive(true);
-        SoundCtrlPre.complete_voc_play(randomTemp);
+        tobi_Succ.GetChild(0).GetChild(1).GetChild(commentIndex).gameObject.SetActive(true);
+        SoundCtrlPre.complete_voc_play(commentIndex);
 
         tobi_Succ.GetChild(0).DORotate(new Vector3(-20, 0), 0);
         tobi_Succ.GetChild(0).DORotate(new Vector3(0, 0), 0.8f);
