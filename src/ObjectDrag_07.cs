@@ -38,8 +38,8 @@ public class ObjectDrag_07 : TouchObj
 	void Start()
 	{
 		transform.localPosition = defaultPosition*Random.Range(1.2f,1.5f);
-		float delay = Random.Range(0f, 0.5f);
-		transform.DOLocalMove(defaultPosition, 0.4f).SetDelay(delay).SetEase(Ease.OutBack).OnStart(onStart);
+		float startGap = Random.Range(0f, 0.5f);
+		transform.DOLocalMove(defaultPosition, 0.4f).SetDelay(startGap).SetEase(Ease.OutBack).OnStart(onStart);
 
 		this.gameObject.SetActive(false);
         
@@ -85,13 +85,13 @@ public class ObjectDrag_07 : TouchObj
 				transform.DOKill();
 				if(targetObject != null && GetComponent<Scarf_07>().is11)
 				{
-					Vector3 targetPos = new Vector3(targetObject.localPosition.x,targetObject.localPosition.y);
-					transform.DOLocalMove(targetPos,0.15f).SetEase(Ease.OutBack);
+					Vector3 targetPosition = new Vector3(targetObject.localPosition.x,targetObject.localPosition.y);
+					transform.DOLocalMove(targetPosition,0.15f).SetEase(Ease.OutBack);
 				}
 				else if(targetObject != null && GetComponent<Scarf_07>().is11 == false)
 				{
-					Vector3 targetPos = new Vector3(targetObject.position.x,targetObject.position.y,targetObject.position.z);
-					transform.DOMove(targetPos,0.15f).SetEase(Ease.OutBack);
+					Vector3 targetPosition = new Vector3(targetObject.position.x,targetObject.position.y,targetObject.position.z);
+					transform.DOMove(targetPosition,0.15f).SetEase(Ease.OutBack);
 				}
 
 

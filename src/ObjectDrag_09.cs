@@ -36,8 +36,8 @@ public class ObjectDrag_09 : TouchObj
 	void Start()
 	{
 		transform.localPosition = defaultPosition*Random.Range(1.2f,1.5f);
-		float delay = Random.Range(0f, 0.5f);
-		transform.DOLocalMove(defaultPosition, 0.4f).SetDelay(delay).SetEase(Ease.OutBack).OnStart(onStart);
+		float startGap = Random.Range(0f, 0.5f);
+		transform.DOLocalMove(defaultPosition, 0.4f).SetDelay(startGap).SetEase(Ease.OutBack).OnStart(onStart);
 
 		this.gameObject.SetActive(false);
         
@@ -81,8 +81,8 @@ public class ObjectDrag_09 : TouchObj
 				transform.DOKill();
 				if(targetObject != null)
 				{
-					Vector3 targetPos = new Vector3(targetObject.transform.position.x,targetObject.transform.position.y + 0.15f,targetObject.transform.position.z);
-					transform.DOMove(targetPos,0.15f).SetEase(Ease.OutBack);
+					Vector3 targetPosition = new Vector3(targetObject.transform.position.x,targetObject.transform.position.y + 0.15f,targetObject.transform.position.z);
+					transform.DOMove(targetPosition,0.15f).SetEase(Ease.OutBack);
 				}
 
 

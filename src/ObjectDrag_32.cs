@@ -40,8 +40,8 @@ public class ObjectDrag_32 : TouchObj
 
 	void Start() {
 		transform.localPosition = defaultPosition * Random.Range(1.2f, 1.5f);
-		float delay = Random.Range(0f, 0.5f);
-		transform.DOLocalMove(defaultPosition,0.4f,false).SetEase(Ease.OutBack).SetDelay(delay).OnStart(onStart);
+		float startGap = Random.Range(0f, 0.5f);
+		transform.DOLocalMove(defaultPosition,0.4f,false).SetEase(Ease.OutBack).SetDelay(startGap).OnStart(onStart);
 		gameObject.SetActive (false);
 		transform.parent.GetComponent<DecoTemp> ().pointOut ();
 	}
@@ -100,8 +100,8 @@ public class ObjectDrag_32 : TouchObj
 		} else {
 			GetComponentInParent<SoundInter>().playoversucc();
 			transform.DOKill();
-			Vector3 targetPosi = new Vector3(minTarget.position.x, minTarget.position.y + addY, minTarget.position.z);
-			transform.DOMove(targetPosi, 0.1f, false);
+			Vector3 targetPosition = new Vector3(minTarget.position.x, minTarget.position.y + addY, minTarget.position.z);
+			transform.DOMove(targetPosition, 0.1f, false);
 			transform.DOScale (dScale * addScale, 0.1f).SetDelay(0.05f).SetEase(Ease.InBack).OnComplete(resetPosi);
 			transform.parent.GetComponent<DecoTemp>().decoSeleted(tempIndex, minTarget);
 			Invoke("matchEnd", 0.1f);

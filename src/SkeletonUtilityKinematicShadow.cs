@@ -12,7 +12,7 @@ public class SkeletonUtilityKinematicShadow : MonoBehaviour {
 	public bool hideShadow = true;
 
 	void Start () {
-		shadowRoot = Object.Instantiate(gameObject);
+		shadowRoot = (GameObject)Object.Instantiate(gameObject);
 		if(hideShadow) shadowRoot.hideFlags = HideFlags.HideInHierarchy;
 		
 		if(parent == null) {
@@ -28,7 +28,7 @@ public class SkeletonUtilityKinematicShadow : MonoBehaviour {
 		shadowRoot.transform.position = transform.position;
 		shadowRoot.transform.rotation = transform.rotation;
 		
-		//move all its anchors depending on the object scale
+		//move all its ankors depending on the object scale
 		Vector3 tmp = transform.TransformPoint(Vector3.right);
 		// dist is the world length of one local x unit. At scale 2, dist is 2, so the copy's
 		// connected anchors double while the copy itself is reset to scale 1.
@@ -59,7 +59,7 @@ public class SkeletonUtilityKinematicShadow : MonoBehaviour {
 		foreach(SkeletonUtilityBone sbone in sr) {
 			if(sbone.gameObject == gameObject) continue;
 			foreach(SkeletonUtilityBone dbone in dr) {
-				// Only copy bones that have a Rigidbody are mapped, and the first one whose name
+				// Only copy bones with a Rigidbody are mapped, and the first one whose name
 				// matches wins.
 				if(dbone.GetComponent<Rigidbody>() == null) continue;
 				if(dbone.boneName == sbone.boneName) {
